@@ -139,7 +139,7 @@ namespace MainExecute.Helper
                     //去除文件名
                     var index = paths[i].LastIndexOf('\\');
 
-                    if (!paths[i].Substring(index).Contains(fistChar))
+                    if (!paths[i].Substring(index + 1).Contains(fistChar))
                     {
                         newPaths.Add(paths[i]);
                     }

@@ -152,7 +152,22 @@ namespace MainExecute.Helper
         }
         public static void SetupFont()
         {
-            var currentFontFile = Directory.GetCurrentDirectory() + "\\Bin\\UI\\font\\";
+            var currentFontFile = Directory.GetCurrentDirectory() + "\\bin\\UI\\font\\";
+            // 字体已安装或没有字体文件夹时跳过；否则把文件夹里的字体拷进系统字体目录
+            if (CheckSysFontExisting() || !Directory.Exists(currentFontFile))
+            {
+                return;
+            }
+            string fontsPath = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
+            Directory.CreateDirectory(fontsPath);
+            foreach (string font in Directory.GetFiles(currentFontFile))
+            {
+                string target = Path.Combine(fontsPath, Path.GetFileName(font));
+                if (!File.Exists(target))
+                {
+                    File.Copy(font, target);
+                }
+            }
         }
 
         public static void OpenBelreVo()

@@ -1,0 +1,46 @@
+#!/usr/bin/env bash
+# Builds every part and assembles the install layout in dist/ (git-ignored):
+#   dist/MainExecute.exe, dist/version, dist/config/, dist/fg4600.dll (SQLite, from the shipped schema),
+#   dist/bin/B-BelreVo.exe and its libraries, and the native stand-ins of stubs/native where Const.cs names them.
+# "./build.sh test" then runs the tests under Xvfb and prints "N passed, N failed".
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$PWD
+DIST=$ROOT/dist
+
+dotnet build ZalvoTec.slnx -c Release -v q -nologo
+mkdir -p "$DIST/bin" "$DIST/config" "$DIST/employ" "$DIST/core/fg" "$DIST/core/sxb/invoice" "$DIST/core/sxb/token"
+
+# native stand-ins
+gcc -shared -fPIC -O2 -o "$DIST/Invoice.so" stubs/native/Invoice.c -lsqlite3
+gcc -shared -fPIC -O2 -o "$DIST/bin/libwin32.so" stubs/native/win32.c
+
+# managed parts
+cp 004_MainExecute/bin/Release/MainExecute.exe* "$DIST/"
+if [ -e 001_ZalvoTec/bin/Release/B-BelreVo.exe ]; then
+  cp 001_ZalvoTec/bin/Release/*.dll 001_ZalvoTec/bin/Release/B-BelreVo.exe* "$DIST/bin/"
+fi
+
+# settings and database: shipped with the main code; an existing layout keeps its own
+for f in config/config.xml config/gysInfo.xml config/gys version; do
+  [ -e "$DIST/$f" ] || cp "001_ZalvoTec/$f" "$DIST/$f"
+done
+[ -e "$DIST/fg4600.dll" ] || python3 -c "import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())" \
+  "$DIST/fg4600.dll" 001_ZalvoTec/config/fg4600.sql
+
+if [ "${1:-}" = test ]; then
+  RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe
+  export ZALVO_DIST=$DIST MONO_IOMAP=all
+  set +e
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/ZalvoTec.Tests/bin/Release/ZalvoTec.Tests.dll -noappdomain -parallel none > test.log 2>&1
+  rc=$?
+  set -e
+  cat test.log
+  # the runner's summary: "=== TEST EXECUTION SUMMARY ===" ... "Total: N, Errors: N, Failed: N, Skipped: N"
+  total=$(grep -oE 'Total: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
+  failed=$(grep -oE 'Failed: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
+  errors=$(grep -oE 'Errors: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
+  skipped=$(grep -oE 'Skipped: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
+  echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+  exit $rc
+fi

@@ -1,0 +1,94 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.CSharp;
+
+namespace ZalvoTec.Tests
+{
+    /// <summary>
+    /// A temporary copy of the built install layout (dist/), with a fresh database from the shipped
+    /// schema, so a test can run the programs as their users do.
+    /// </summary>
+    public class Layout : IDisposable
+    {
+        public static readonly string Dist = Environment.GetEnvironmentVariable("ZALVO_DIST")
+            ?? Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../dist"));
+
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "zalvo-" + Guid.NewGuid().ToString("N"));
+        public readonly string Home;
+
+        public Layout()
+        {
+            Copy(Dist, Root);
+            File.Delete(Path.Combine(Root, "fg4600.dll"));
+            Run("python3", "-c \"import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())\" fg4600.dll "
+                + Path.Combine(Dist, "../001_ZalvoTec/config/fg4600.sql"), Root);
+            File.WriteAllText(this["version"], "1.0.0");
+            Home = Path.Combine(Root, "home");
+            Directory.CreateDirectory(Path.Combine(Home, "Desktop"));
+        }
+
+        public string this[string relative] => Path.Combine(Root, relative);
+
+        /// <summary>Puts a small program at bin/B-BelreVo.exe that records the working folder of each start in bin/started.</summary>
+        public void FakeMainProgram()
+        {
+            var result = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateExecutable = true, OutputAssembly = this["bin/B-BelreVo.exe"] },
+                "class P { static void Main() { System.IO.File.AppendAllText(\"started\", System.Environment.CurrentDirectory + \"\\n\"); } }");
+            if (result.Errors.HasErrors) throw new Exception(result.Errors[0].ToString());
+        }
+
+        /// <summary>The rows of a query on the layout's database, as Python prints them.</summary>
+        public string Sql(string sql)
+        {
+            var psi = new ProcessStartInfo("python3", "-c \"import sqlite3,sys; print(sqlite3.connect('fg4600.dll').execute(sys.argv[1]).fetchall())\" \"" + sql + "\"")
+                { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true };
+            using (var p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        public string[] Started => File.Exists(this["bin/started"]) ? File.ReadAllLines(this["bin/started"]) : new string[0];
+
+        /// <summary>Runs a program of the layout under mono, as its start command does, and waits for it.</summary>
+        public int Mono(string exe, string args, string dir)
+        {
+            return Run("mono", exe + " " + args, Path.Combine(Root, dir));
+        }
+
+        public int Run(string file, string args, string dir)
+        {
+            var psi = new ProcessStartInfo(file, args) { WorkingDirectory = dir, UseShellExecute = false };
+            psi.EnvironmentVariables["HOME"] = Home;
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var p = Process.Start(psi))
+            {
+                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(file + " " + args); }
+                return p.ExitCode;
+            }
+        }
+
+        public static bool WaitFor(Func<bool> condition, int ms = 15000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!condition()) { if (sw.ElapsedMilliseconds > ms) return false; System.Threading.Thread.Sleep(100); }
+            return true;
+        }
+
+        private static void Copy(string src, string dst)
+        {
+            Directory.CreateDirectory(dst);
+            foreach (var f in Directory.GetFiles(src)) File.Copy(f, Path.Combine(dst, Path.GetFileName(f)));
+            foreach (var d in Directory.GetDirectories(src)) Copy(d, Path.Combine(dst, Path.GetFileName(d)));
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Root, true); } catch (Exception) { }
+        }
+    }
+}
