@@ -9,11 +9,14 @@ ROOT=$PWD
 DIST=$ROOT/dist
 
 dotnet build ZalvoTec.slnx -c Release -v q -nologo
-mkdir -p "$DIST/bin" "$DIST/config" "$DIST/employ" "$DIST/core/fg" "$DIST/core/sxb/invoice" "$DIST/core/sxb/token"
+mkdir -p "$DIST/bin" "$DIST/config" "$DIST/employ" "$DIST/devices" "$DIST/core/fg" "$DIST/core/sxb/invoice" "$DIST/core/sxb/token"
 
 # native stand-ins
 gcc -shared -fPIC -O2 -o "$DIST/Invoice.so" stubs/native/Invoice.c -lsqlite3
 gcc -shared -fPIC -O2 -o "$DIST/bin/libwin32.so" stubs/native/win32.c
+gcc -shared -fPIC -O2 -o "$DIST/getCert.so" stubs/native/getCert.c
+gcc -shared -fPIC -O2 -o "$DIST/ReadAreaCode.so" stubs/native/ReadAreaCode.c
+gcc -shared -fPIC -O2 -o "$DIST/core/fg/fgOrderPro.so" stubs/native/fgOrderPro.c stubs/native/getCert.c -lpthread
 
 # managed parts
 cp 004_MainExecute/bin/Release/MainExecute.exe* "$DIST/"

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using SevenZip;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace ZalvoTec.Helper
@@ -170,7 +170,7 @@ namespace ZalvoTec.Helper
                 using (FileStream stream1 = new FileStream(dst7zFile, FileMode.Create))
                 {
                     SevenZipCompressor tmp = new SevenZipCompressor();
-                    tmp.CompressionMethod = CompressionMethod.Lzma;
+                    tmp.CompressionMethod = SevenZip.CompressionMethod.Lzma;
                     tmp.CompressionLevel = CompressionLevel.Normal;
                     tmp.CompressionMode = CompressionMode.Create;
                     tmp.DirectoryStructure = true;

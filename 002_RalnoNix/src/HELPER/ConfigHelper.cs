@@ -9,7 +9,7 @@ namespace RalnoNix.HELPER
     /// Reads and writes one XML settings file; every read and write loads the file from disk again,
     /// so nothing is cached between calls.
     /// </summary>
-    class ConfigHelper
+    public class ConfigHelper
     {
         public string FileName
         {

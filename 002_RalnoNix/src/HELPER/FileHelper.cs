@@ -14,7 +14,7 @@ namespace RalnoNix.HELPER
     /// Static file and folder helpers for the updater; most methods log and swallow errors, but
     /// CopyFile, ReadFile, DelectDir and CopyDirectory let them through.
     /// </summary>
-    class FileHelper
+    public class FileHelper
     {
         /// <summary>
         /// 保存文本文件

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using Newtonsoft.Json;
+using RalnoNix.HELPER;
+
+namespace DxUpdate
+{
+    /// <summary>
+    /// Progress of a download: closeFg 0 while it goes on and 1 once it has ended; pro is the
+    /// percentage done of totalSize bytes.
+    /// </summary>
+    public delegate void ProgressDelegate(string title, int closeFg, long pro, long totalSize);
+
+    /// <summary>
+    /// The update library's entry point. Files are fetched from and sent to the update server,
+    /// an FTP server whose address is config.xml's UpdateServer (for example ftp://127.0.0.1:2121).
+    /// Every call that takes JSON answers a CommonResponseModel as JSON.
+    /// </summary>
+    public class DxUpdateCtl
+    {
+        /// <summary>
+        /// Release notes of the package last unpacked; the caller resets it.
+        /// </summary>
+        public string updateInfo = "";
+
+        private readonly string mServer = ConfigHelper.LoadFile("..\\config\\config.xml")?.GetConfigValue("UpdateServer");
+
+        /// <summary>
+        /// Names of the files in a folder of the server.
+        /// </summary>
+        public List<string> GetFileList(string remoteFolder)
+        {
+            List<string> names = new List<string>();
+            using (WebResponse response = Request(remoteFolder, WebRequestMethods.Ftp.ListDirectory).GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    if (line.Trim().Length > 0)
+                    {
+                        names.Add(Path.GetFileName(line.Trim()));
+                    }
+                }
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// Downloads the request's files from its remote folder into its local folder.
+        /// </summary>
+        public string DownloadUpdateFile(string requestJson, ProgressDelegate progress)
+        {
+            CommonResponseModel result = new CommonResponseModel { code = "0000", msg = "" };
+            DownloadRequestModel request = null;
+            try
+            {
+                request = JsonConvert.DeserializeObject<DownloadRequestModel>(requestJson);
+                Directory.CreateDirectory(request.localFile);
+                foreach (string file in request.files)
+                {
+                    long total;
+                    using (WebResponse response = Request(request.remoteFile + file, WebRequestMethods.Ftp.GetFileSize).GetResponse())
+                    {
+                        total = response.ContentLength;
+                    }
+                    progress?.Invoke(request.titleName, 0, 0, total);
+                    using (WebResponse response = Request(request.remoteFile + file, WebRequestMethods.Ftp.DownloadFile).GetResponse())
+                    using (Stream input = response.GetResponseStream())
+                    using (FileStream output = File.Create(Path.Combine(request.localFile, file)))
+                    {
+                        byte[] buffer = new byte[65536];
+                        long done = 0;
+                        int read;
+                        while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            output.Write(buffer, 0, read);
+                            done += read;
+                            progress?.Invoke(request.titleName, 0, total > 0 ? done * 100 / total : 100, total);
+                        }
+                    }
+                    progress?.Invoke(request.titleName, 1, 100, total);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Error(ex.Message);
+                result.code = "9999";
+                result.msg = ex.Message;
+                progress?.Invoke(request?.titleName, 1, 0, 0);
+            }
+            return JsonConvert.SerializeObject(result);
+        }
+
+        /// <summary>
+        /// Sends a local file into a folder of the server.
+        /// </summary>
+        public string UploadFile(string localFile, string remoteFolder)
+        {
+            CommonResponseModel result = new CommonResponseModel { code = "0000", msg = "" };
+            try
+            {
+                FtpWebRequest request = Request(remoteFolder + Path.GetFileName(localFile), WebRequestMethods.Ftp.UploadFile);
+                using (Stream output = request.GetRequestStream())
+                using (FileStream input = File.OpenRead(localFile))
+                {
+                    input.CopyTo(output);
+                }
+                request.GetResponse().Close();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Error(ex.Message);
+                result.code = "9999";
+                result.msg = ex.Message;
+            }
+            return JsonConvert.SerializeObject(result);
+        }
+
+        private FtpWebRequest Request(string remotePath, string method)
+        {
+            FtpWebRequest request = (FtpWebRequest)WebRequest.Create(mServer + remotePath);
+            request.Method = method;
+            request.UseBinary = true;
+            request.Timeout = 10000;
+            return request;
+        }
+    }
+}
