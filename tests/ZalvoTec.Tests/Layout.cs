@@ -39,10 +39,19 @@ namespace ZalvoTec.Tests
             if (result.Errors.HasErrors) throw new Exception(result.Errors[0].ToString());
         }
 
+        /// <summary>Plugs in a tax device: its key=value file appears in devices/.</summary>
+        public void Plug(string name, string taxno, string splx = "1", string cerpwd = "12345678", string sppwd = "88888888")
+        {
+            File.WriteAllText(this["devices/" + name], "NSRSBH=" + taxno + "\nQYNAME=示例科技有限公司" + name + "\nSPBH=6617" + taxno.Substring(taxno.Length - 4)
+                + "\nSPTYPE=" + splx + "\nFJH=0\nSWJGDM=13301060000\nCERPWD=" + cerpwd + "\nSPPWD=" + sppwd + "\nPTPWD=pt123456\n");
+        }
+
+        public void Unplug(string name) => File.Delete(this["devices/" + name]);
+
         /// <summary>The rows of a query on the layout's database, as Python prints them.</summary>
         public string Sql(string sql)
         {
-            var psi = new ProcessStartInfo("python3", "-c \"import sqlite3,sys; print(sqlite3.connect('fg4600.dll').execute(sys.argv[1]).fetchall())\" \"" + sql + "\"")
+            var psi = new ProcessStartInfo("python3", "-c \"import sqlite3,sys; c = sqlite3.connect('fg4600.dll'); print(c.execute(sys.argv[1]).fetchall()); c.commit()\" \"" + sql + "\"")
                 { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true };
             using (var p = Process.Start(psi))
             {

@@ -54,6 +54,7 @@ namespace ZalvoTec.Tests
 
                 using (var ui = new ProgramUi(l))
                 {
+                    ui.WaitStarted();
                     GysInfo gys = GlobalInfo.GetInstance().mGysInfo;
                     string xx = gys.containXX, jx = gys.containJX;
                     try

@@ -54,9 +54,17 @@ namespace ZalvoTec.Tests
             return true;
         }
 
+        /// <summary>Waits for Load's worker thread to finish MainWorker.Run, whose last step starts the device monitor, and for its first report.</summary>
+        public void WaitStarted()
+        {
+            Pump(() => Worker != null && Get<object>(Worker.mSpztWorker, "mUsbDrive") != null);
+            var sw = Stopwatch.StartNew();
+            Pump(() => sw.ElapsedMilliseconds > 1000);
+        }
+
         public void Dispose()
         {
-            Pump(() => Worker != null, 5000);
+            WaitStarted();
             Worker?.stop(null);
             Main.Dispose();
             Environment.CurrentDirectory = mOldDir;
