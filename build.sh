@@ -32,10 +32,12 @@ done
   "$DIST/fg4600.dll" 001_ZalvoTec/config/fg4600.sql
 
 if [ "${1:-}" = test ]; then
-  RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe
+  # The runner is put beside the tests, so the program's code that reads ..\config relative to
+  # Application.StartupPath finds the settings a test puts at tests/ZalvoTec.Tests/bin/config.
+  cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/ZalvoTec.Tests/bin/Release/
   export ZALVO_DIST=$DIST MONO_IOMAP=all
   set +e
-  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/ZalvoTec.Tests/bin/Release/ZalvoTec.Tests.dll -noappdomain -parallel none > test.log 2>&1
+  (cd tests/ZalvoTec.Tests/bin/Release && xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ZalvoTec.Tests.dll -noappdomain -parallel none) > test.log 2>&1
   rc=$?
   set -e
   cat test.log

@@ -25,11 +25,27 @@ namespace ZalvoTec.Tests
             Run("python3", "-c \"import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())\" fg4600.dll "
                 + Path.Combine(Dist, "../001_ZalvoTec/config/fg4600.sql"), Root);
             File.WriteAllText(this["version"], "1.0.0");
+            SetConfig("UpdateServer", "ftp://127.0.0.1:1");
             Home = Path.Combine(Root, "home");
             Directory.CreateDirectory(Path.Combine(Home, "Desktop"));
         }
 
         public string this[string relative] => Path.Combine(Root, relative);
+
+        /// <summary>
+        /// Sets a key of config/config.xml, and puts the file where code reading it relative to
+        /// Application.StartupPath (the test runner's folder) finds it too.
+        /// </summary>
+        public void SetConfig(string key, string value)
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.Load(this["config/config.xml"]);
+            doc.SelectSingleNode("Config/Properties/Property[@key='" + key + "']").InnerText = value;
+            doc.Save(this["config/config.xml"]);
+            string shared = Path.Combine(System.Windows.Forms.Application.StartupPath, "../config");
+            Directory.CreateDirectory(shared);
+            File.Copy(this["config/config.xml"], Path.Combine(shared, "config.xml"), true);
+        }
 
         /// <summary>Puts a small program at bin/B-BelreVo.exe that records the working folder of each start in bin/started.</summary>
         public void FakeMainProgram()

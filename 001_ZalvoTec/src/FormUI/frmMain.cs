@@ -1390,9 +1390,9 @@ namespace ZalvoTec.FormUI
             string appDirPath = Directory.GetCurrentDirectory();
             // MainExecute.exe is looked for in the parent of the current directory. For example,
             // C:\App\bin gives C:\App\MainExecute.exe. The code assumes the path contains a
-            // backslash.
-            appDirPath = appDirPath.Substring(0, appDirPath.LastIndexOf("\\"));
-            ProcessStartInfo start = new ProcessStartInfo("" + appDirPath + "\\MainExecute.exe");
+            // separator.
+            appDirPath = appDirPath.Substring(0, appDirPath.LastIndexOf(Path.DirectorySeparatorChar));
+            ProcessStartInfo start = new ProcessStartInfo("" + appDirPath + "/MainExecute.exe");
             start.WorkingDirectory = $"{appDirPath}";
             start.Arguments = type;
             // The new process is started before this one is killed, so there is never a moment

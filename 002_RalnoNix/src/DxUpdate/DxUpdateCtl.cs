@@ -61,27 +61,23 @@ namespace DxUpdate
                 Directory.CreateDirectory(request.localFile);
                 foreach (string file in request.files)
                 {
-                    long total;
-                    using (WebResponse response = Request(request.remoteFile + file, WebRequestMethods.Ftp.GetFileSize).GetResponse())
-                    {
-                        total = response.ContentLength;
-                    }
-                    progress?.Invoke(request.titleName, 0, 0, total);
                     using (WebResponse response = Request(request.remoteFile + file, WebRequestMethods.Ftp.DownloadFile).GetResponse())
                     using (Stream input = response.GetResponseStream())
                     using (FileStream output = File.Create(Path.Combine(request.localFile, file)))
                     {
+                        // The size is known only when the server tells it with the transfer.
+                        long total = response.ContentLength, done = 0;
+                        progress?.Invoke(request.titleName, 0, 0, total);
                         byte[] buffer = new byte[65536];
-                        long done = 0;
                         int read;
                         while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             output.Write(buffer, 0, read);
                             done += read;
-                            progress?.Invoke(request.titleName, 0, total > 0 ? done * 100 / total : 100, total);
+                            progress?.Invoke(request.titleName, 0, total > 0 ? done * 100 / total : 0, total);
                         }
+                        progress?.Invoke(request.titleName, 1, 100, total);
                     }
-                    progress?.Invoke(request.titleName, 1, 100, total);
                 }
             }
             catch (Exception ex)

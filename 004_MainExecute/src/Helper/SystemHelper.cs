@@ -176,7 +176,7 @@ namespace MainExecute.Helper
             Process p = new Process();
             // ApplicationBase ends with a separator, so this path does not depend on the current
             // directory.
-            p.StartInfo = new ProcessStartInfo(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"bin\B-BelreVo.exe", "")
+            p.StartInfo = new ProcessStartInfo(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"bin/B-BelreVo.exe", "")
             {
                 WorkingDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"bin"
             };

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.IO;
+using RalnoNix.HELPER;
+using ZalvoTec.Model;
+using ZalvoTec.Module;
+using Xunit;
+
+namespace ZalvoTec.Tests
+{
+    /// <summary>Software upgrade: the check at start, download from the FTP stand-in, unpacking into employ.</summary>
+    public class UpdateTests
+    {
+        [Fact]
+        public void StartCheck_DownloadsAndUnpacksTheNewerPackage_PromptsAndStartsNoWorker()
+        {
+            using (var ftp = new FtpServer())
+            using (var l = new Layout())
+            {
+                l.SetConfig("UpdateServer", ftp.Url);
+                ftp.Package("1.0.1_0.7z", "ReadMe", "版本升级内容 V1.0.1\n修复问题\n", "version", "1.0.1", "changed.txt", "new");
+                using (var w = new Workers(l))
+                {
+                    w.Run();
+                    var prompt = w.WaitFor("F2000005");
+                    Assert.Contains("修复问题", prompt.tips);
+                    Assert.Contains("changed.txt", prompt.tips);
+                    Assert.Contains("升级模块:升级包下载到本地成功", w.Messages);
+                    Assert.Null(w.WaitFor("F1000003", 0, 2000));
+                }
+                Assert.Equal("1.0.1", File.ReadAllText(l["employ/version"]));
+                Assert.Equal("new", File.ReadAllText(l["employ/changed.txt"]));
+                Assert.Contains("修复问题", File.ReadAllText(l["ReadMe"]));
+            }
+        }
+
+        [Fact]
+        public void NewerNames_CountByVersionWithTheForcedFlag()
+        {
+            string isForse = "0", last = "";
+            var names = new List<string> { "0.9.9_1.7z", "1.0.0_1.7z", "1.0.2_0.7z", "1.0.1_1.7z", "ReadMe.txt" };
+            Assert.Equal(new[] { "1.0.1_1.7z", "1.0.2_0.7z" }, FileHelper.FilterFileOrderBy(names, "1.0.0", ref isForse, ref last));
+            Assert.Equal("1", isForse);
+            isForse = "0";
+            Assert.Empty(FileHelper.FilterFileOrderBy(new List<string> { "1.0.0_1.7z" }, "1.0.0", ref isForse, ref last));
+            Assert.Equal("0", isForse);
+        }
+
+        [Fact]
+        public void LaterCheck_PromptsOnlyForAForcedPackage_AFailedDownloadNeither()
+        {
+            using (var ftp = new FtpServer())
+            using (var l = new Layout())
+            using (var w = new Workers(l))
+            {
+                l.SetConfig("UpdateServer", ftp.Url);
+                var param = new WorkParam { mUpdategListener = p => { w.Screens.Add(new Workers.Seen { type = ((WorkParam)p).mResult.type }); return 0; } };
+                var worker = new UpdateWorker();
+
+                ftp.Package("1.0.1_0.7z", "version", "1.0.1");
+                worker.Check(param, false);
+                Assert.Equal("1.0.1", File.ReadAllText(l["employ/version"]));
+                Assert.Empty(w.Snapshot());
+
+                ftp.Package("1.0.2_1.7z", "version", "1.0.2");
+                worker.Check(param, false);
+                Assert.Equal("1.0.2", File.ReadAllText(l["employ/version"]));
+                Assert.Single(w.Snapshot());
+
+                Directory.CreateDirectory(ftp["upload/update/B-Belrevo-Product/1.0.3_1.7z"]);
+                worker.Check(param, false);
+                Assert.Equal("1.0.2", File.ReadAllText(l["employ/version"]));
+                Assert.Single(w.Snapshot());
+            }
+        }
+    }
+}
