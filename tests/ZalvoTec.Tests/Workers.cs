@@ -9,8 +9,7 @@ namespace ZalvoTec.Tests
 {
     /// <summary>
     /// The program's MainWorker, joined as frmMain joins it but with listeners that record what
-    /// reaches the window (each WorkParam's type, texts and device) and answer every dialog with
-    /// the given value. The working folder is the layout's bin; the collection modules are set
+    /// reaches the window (each WorkParam's type, texts and device) and answer its dialogs. The working folder is the layout's bin; the collection modules are set
     /// as asked, and restored by Dispose.
     /// </summary>
     public class Workers : IDisposable
@@ -26,7 +25,8 @@ namespace ZalvoTec.Tests
         public readonly List<Seen> Screens = new List<Seen>();
         public readonly List<string> Messages = new List<string>();
         public readonly MainWorker Main;
-        public int DialogAnswer = 1;
+        /// <summary>Answers a dialog (F2...) as the user would; by default declines it.</summary>
+        public Func<WorkParam, int> Answer = p => 1;
 
         public Workers(Layout layout, string containXX = "0", string containJX = "0")
         {
@@ -43,7 +43,7 @@ namespace ZalvoTec.Tests
         {
             var p = (WorkParam)args;
             lock (Screens) Screens.Add(new Seen { type = p.mResult.type, code = p.mResult.code, mesg = p.mResult.mesg, tips = p.mResult.tips, spInfo = p.mSpInfo == null ? null : new SpInfo(p.mSpInfo) });
-            return p.mResult.type.StartsWith("F2") ? DialogAnswer : 0;
+            return p.mResult.type.StartsWith("F2") ? Answer(p) : 0;
         }
 
         public void Run() => Main.Run(new WorkParam(), Constants.INIT_WORKER);
