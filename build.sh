@@ -17,6 +17,8 @@ gcc -shared -fPIC -O2 -o "$DIST/bin/libwin32.so" stubs/native/win32.c
 gcc -shared -fPIC -O2 -o "$DIST/getCert.so" stubs/native/getCert.c
 gcc -shared -fPIC -O2 -o "$DIST/ReadAreaCode.so" stubs/native/ReadAreaCode.c
 gcc -shared -fPIC -O2 -o "$DIST/core/fg/fgOrderPro.so" stubs/native/fgOrderPro.c stubs/native/getCert.c -lpthread
+gcc -shared -fPIC -O2 -o "$DIST/core/sxb/invoice/LibBus.so" stubs/native/LibBus.c stubs/native/getCert.c -lsqlite3
+gcc -shared -fPIC -O2 -o "$DIST/core/sxb/token/JX_SDK.so" stubs/native/JX_SDK.c stubs/native/getCert.c -lsqlite3
 
 # managed parts
 cp 004_MainExecute/bin/Release/MainExecute.exe* "$DIST/"
@@ -36,10 +38,14 @@ if [ "${1:-}" = test ]; then
   # Application.StartupPath finds the settings a test puts at tests/ZalvoTec.Tests/bin/config.
   cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/ZalvoTec.Tests/bin/Release/
   export ZALVO_DIST=$DIST MONO_IOMAP=all
-  set +e
-  (cd tests/ZalvoTec.Tests/bin/Release && xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ZalvoTec.Tests.dll -noappdomain -parallel none) > test.log 2>&1
-  rc=$?
-  set -e
+  # Threads of the program that are not background ones can keep the runner alive once the
+  # tests are done, so it is ended after its summary.
+  (cd tests/ZalvoTec.Tests/bin/Release && exec xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ZalvoTec.Tests.dll -noappdomain -parallel none) > test.log 2>&1 &
+  runner=$!
+  while kill -0 $runner 2>/dev/null && ! grep -q "Total: " test.log; do sleep 1; done
+  sleep 2
+  pkill -P $runner || true
+  wait $runner || true
   cat test.log
   # the runner's summary: "=== TEST EXECUTION SUMMARY ===" ... "Total: N, Errors: N, Failed: N, Skipped: N"
   total=$(grep -oE 'Total: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
@@ -47,5 +53,5 @@ if [ "${1:-}" = test ]; then
   errors=$(grep -oE 'Errors: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
   skipped=$(grep -oE 'Skipped: [0-9]+' test.log | tail -1 | grep -oE '[0-9]+' || echo 0)
   echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
-  exit $rc
+  [ "$total" -gt 0 ] && [ $((failed + errors)) -eq 0 ]
 fi

@@ -4,13 +4,15 @@
  * {code,message,type}. The permission query is a licence check: it always answers "not activated".
  * The device lock: a real named lock, shared by the threads of this process (a binary semaphore)
  * and with other processes (flock on /tmp/<name>.lock). Unlocking a lock that is not held does
- * nothing, as the callers unlock without having locked. */
+ * nothing, as the callers unlock without having locked; a lock left by a thread that was aborted
+ * before its unlock is taken over after 10 seconds. */
 #include <fcntl.h>
 #include <pthread.h>
 #include <string.h>
 #include <semaphore.h>
 #include <stdio.h>
 #include <sys/file.h>
+#include <time.h>
 #include <unistd.h>
 
 static sem_t lock_sem;
@@ -29,7 +31,10 @@ int OnCreateEventLock(const char *name)
 int OnEventLock(void)
 {
     if (lock_fd < 0) return -1;
-    sem_wait(&lock_sem);
+    struct timespec until;
+    clock_gettime(CLOCK_REALTIME, &until);
+    until.tv_sec += 10;
+    sem_timedwait(&lock_sem, &until);
     flock(lock_fd, LOCK_EX);
     return 0;
 }

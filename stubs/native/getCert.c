@@ -98,3 +98,31 @@ int CheckPassword(const char *nsrsbh, const char *name, const char *pwd)
     if (dir) closedir(dir);
     return result;
 }
+
+/* The values of key in the plugged device file of taxpayer nsrsbh, one per line (a key may repeat,
+ * as the invoices XXFP and JXFP do). Returns how many, or -1 when no such device is plugged. */
+int ReadDeviceValues(const char *nsrsbh, const char *key, char values[][512], int max)
+{
+    DIR *dir = opendir(DEVICE_DIR);
+    struct dirent *e;
+    char path[512], line[512], want[128];
+    int n = -1;
+    snprintf(want, sizeof want, "NSRSBH=%s", nsrsbh);
+    while (dir && n < 0 && (e = readdir(dir)) != NULL) {
+        if (e->d_name[0] == '.') continue;
+        snprintf(path, sizeof path, "%s/%s", DEVICE_DIR, e->d_name);
+        FILE *f = fopen(path, "r");
+        if (!f) continue;
+        int found = 0, count = 0;
+        while (fgets(line, sizeof line, f)) {
+            line[strcspn(line, "\r\n")] = 0;
+            if (strcmp(line, want) == 0) found = 1;
+            if (strncmp(line, key, strlen(key)) == 0 && line[strlen(key)] == '=' && count < max)
+                strcpy(values[count++], line + strlen(key) + 1);
+        }
+        fclose(f);
+        if (found) n = count;
+    }
+    if (dir) closedir(dir);
+    return n;
+}

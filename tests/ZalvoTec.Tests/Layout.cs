@@ -21,6 +21,14 @@ namespace ZalvoTec.Tests
         public Layout()
         {
             Copy(Dist, Root);
+            // What a run of the built layout left behind is not part of it.
+            foreach (var left in new[] { "devices", "employ", "platform", "log", "update" })
+            {
+                if (Directory.Exists(this[left])) Directory.Delete(this[left], true);
+            }
+            Directory.CreateDirectory(this["devices"]);
+            Directory.CreateDirectory(this["employ"]);
+            File.Delete(this["ReadMe"]);
             File.Delete(Path.Combine(Root, "fg4600.dll"));
             Run("python3", "-c \"import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())\" fg4600.dll "
                 + Path.Combine(Dist, "../001_ZalvoTec/config/fg4600.sql"), Root);
@@ -56,10 +64,10 @@ namespace ZalvoTec.Tests
         }
 
         /// <summary>Plugs in a tax device: its key=value file appears in devices/.</summary>
-        public void Plug(string name, string taxno, string splx = "1", string cerpwd = "12345678", string sppwd = "88888888")
+        public void Plug(string name, string taxno, string splx = "1", params string[] invoices)
         {
             File.WriteAllText(this["devices/" + name], "NSRSBH=" + taxno + "\nQYNAME=示例科技有限公司" + name + "\nSPBH=6617" + taxno.Substring(taxno.Length - 4)
-                + "\nSPTYPE=" + splx + "\nFJH=0\nSWJGDM=13301060000\nCERPWD=" + cerpwd + "\nSPPWD=" + sppwd + "\nPTPWD=pt123456\n");
+                + "\nSPTYPE=" + splx + "\nFJH=0\nSWJGDM=13301060000\nCERPWD=12345678\nSPPWD=88888888\nPTPWD=pt123456\n" + string.Join("\n", invoices) + "\n");
         }
 
         public void Unplug(string name) => File.Delete(this["devices/" + name]);

@@ -17,32 +17,35 @@ namespace ZalvoTec.Tests
         public class Seen
         {
             public string type, code, mesg, tips;
+            public double rate;
             public SpInfo spInfo;
         }
 
         private readonly string mOldDir = Environment.CurrentDirectory;
-        private readonly string mXX, mJX;
+        private readonly string mXX, mJX, mInputType;
         public readonly List<Seen> Screens = new List<Seen>();
         public readonly List<string> Messages = new List<string>();
         public readonly MainWorker Main;
         /// <summary>Answers a dialog (F2...) as the user would; by default declines it.</summary>
         public Func<WorkParam, int> Answer = p => 1;
 
-        public Workers(Layout layout, string containXX = "0", string containJX = "0")
+        public Workers(Layout layout, string containXX = "0", string containJX = "0", string inputType = "1")
         {
             Environment.CurrentDirectory = layout["bin"];
             GysInfo gys = GlobalInfo.GetInstance().mGysInfo;
             mXX = gys.containXX;
             mJX = gys.containJX;
+            mInputType = gys.InputType;
             gys.containXX = containXX;
             gys.containJX = containJX;
+            gys.InputType = inputType;
             Main = new MainWorker(Screen, msg => { lock (Messages) Messages.Add((string)msg); return 0; });
         }
 
         private int Screen(object args)
         {
             var p = (WorkParam)args;
-            lock (Screens) Screens.Add(new Seen { type = p.mResult.type, code = p.mResult.code, mesg = p.mResult.mesg, tips = p.mResult.tips, spInfo = p.mSpInfo == null ? null : new SpInfo(p.mSpInfo) });
+            lock (Screens) Screens.Add(new Seen { type = p.mResult.type, code = p.mResult.code, mesg = p.mResult.mesg, tips = p.mResult.tips, rate = p.mResult.rate, spInfo = p.mSpInfo == null ? null : new SpInfo(p.mSpInfo) });
             return p.mResult.type.StartsWith("F2") ? Answer(p) : 0;
         }
 
@@ -67,6 +70,7 @@ namespace ZalvoTec.Tests
             GysInfo gys = GlobalInfo.GetInstance().mGysInfo;
             gys.containXX = mXX;
             gys.containJX = mJX;
+            gys.InputType = mInputType;
             Environment.CurrentDirectory = mOldDir;
         }
     }

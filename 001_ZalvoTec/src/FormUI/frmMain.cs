@@ -974,10 +974,9 @@ namespace ZalvoTec.FormUI
                         case "F3000007":
                             this.Invoke(new MethodInvoker(() =>
                             {
-                                // rate is expected to be a whole number between 0 and 100. A value
-                                // that does not parse throws inside Invoke and reaches the catch
-                                // below, which hides the mask and allows moving again.
-                                int jxRate = int.Parse(mResult.mResult.rate.ToString());
+                                // rate is a percentage that may be fractional; its whole part is
+                                // drawn.
+                                int jxRate = (int)mResult.mResult.rate;
                                 // Progress is only drawn into a collection window that is already
                                 // open; updates that arrive after it closes are dropped.
                                 if (frmCollectionWait.GetInstance().Visible)
@@ -989,7 +988,7 @@ namespace ZalvoTec.FormUI
                         case "F3000005":
                             this.Invoke(new MethodInvoker(() =>
                             {
-                                int xxRate = int.Parse(mResult.mResult.rate.ToString());
+                                int xxRate = (int)mResult.mResult.rate;
                                 if (frmCollectionWait.GetInstance().Visible)
                                 {
                                     frmCollectionWait.GetInstance().updateProgress("xx_timer", "销项采集中...", true, false, xxRate);

@@ -1,0 +1,106 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using ZalvoTec.Helper;
+using Xunit;
+
+namespace ZalvoTec.Tests
+{
+    /// <summary>Sales (销项) and purchase (进项) invoice collection to the data platforms' stand-ins, through MainWorker.</summary>
+    public class CollectionTests
+    {
+        private const string TAXNO = "91330100MA2ABCDE1X";
+        private static readonly string[] SALES = { "XXFP=033001900111,00000001", "XXFP=033001900111,00000002", "XXFP=033001900111,00000003" };
+
+        [Fact]
+        public void Sales_FirstCollectionIsFullWithProgressTo100_ManualRunsItAgain()
+        {
+            using (var l = new Layout())
+            using (var w = new Workers(l, containXX: "1"))
+            {
+                w.Run();
+                l.Plug("dev1", TAXNO, "1", SALES);
+                Assert.NotNull(w.WaitFor("F3000006"));
+                Assert.Equal(FGMESSAGE.FG_MSG_FPCJ_SUCCESS, w.WaitFor("F3000002").mesg);
+                var rates = w.Snapshot().Where(s => s.type == "F3000005").Select(s => s.rate).ToArray();
+                Assert.Equal(100, rates.Last());
+                Assert.Contains(rates, r => r != (int)r);
+                Assert.Equal(3, File.ReadAllLines(l["platform/sales/" + TAXNO + ".txt"]).Length);
+                Assert.Equal("[(3,)]", l.Sql("select count(*) from DATA_SALES_UPLOAD"));
+                Assert.Equal(Constants.COLLECT_INCREASE, ImportFunctions.is_complete(TAXNO, "6617DE1X", new StringBuilder(64)));
+
+                int seen = w.Snapshot().Length;
+                w.Main.ManualCollectRun();
+                Assert.NotNull(w.WaitFor("F3000002", seen));
+                var manual = w.Snapshot().Skip(seen).Where(s => s.type == "F3000005").Select(s => s.rate).ToArray();
+                Assert.Equal(0, manual.First());
+                Assert.Equal(100, manual.Last());
+                Assert.Equal(6, File.ReadAllLines(l["platform/sales/" + TAXNO + ".txt"]).Length);
+            }
+        }
+
+        [Fact]
+        public void Sales_UkeyWithoutSoftwarePathAsksForIt()
+        {
+            using (var l = new Layout())
+            using (var w = new Workers(l, containXX: "1"))
+            {
+                w.Answer = p => { if (p.mResult.type == "F2000001") p.mSpInfo.mrjlj = "/opt/ukey"; return 0; };
+                w.Run();
+                l.Plug("dev1", TAXNO, "2", SALES);
+                Assert.Equal(FGMESSAGE.FG_MSG_FPCJ_NO_KPLJ, w.WaitFor("F2000001").tips);
+                Assert.NotNull(w.WaitFor("F3000002"));
+                Assert.Equal("[('/opt/ukey',)]", l.Sql("select PATH from SPINFO"));
+            }
+        }
+
+        [Fact]
+        public void Purchase_AsksForThePlatformPasswordCollectsOnceADay_ManualRunsAnyway()
+        {
+            using (var l = new Layout())
+            {
+                l.Sql("INSERT INTO SPINFO(NSRSBH,SPBH,SPTYPE,CERPWD,LASTTIME) VALUES('" + TAXNO + "','6617DE1X','1','12345678','2026-01-01 00:00:00')");
+                using (var w = new Workers(l, containJX: "1"))
+                {
+                    w.Answer = p => { if (p.mResult.type == "F2000002") p.mSpInfo.mptpwd = "pt123456"; return 0; };
+                    w.Run();
+                    l.Plug("dev1", TAXNO, "1", "JXFP=044001900222,10000001", "JXFP=044001900222,10000002");
+                    Assert.Equal(FGMESSAGE.FG_MSG_PTKL_FAIL, w.WaitFor("F2000002").tips);
+                    Assert.NotNull(w.WaitFor("F3000009"));
+                    Assert.Equal(100, w.Snapshot().Where(s => s.type == "F3000007").Select(s => s.rate).Last());
+                    string today = System.DateTime.Now.ToString("yyyy-MM-dd");
+                    Assert.Equal("[('10000001', '" + today + "'), ('10000002', '" + today + "')]", l.Sql("select FPHM,CJTIME from DATA_INPUT_UPLOAD order by FPHM"));
+                    Assert.Equal("[('pt123456',)]", l.Sql("select PTPWD from SPINFO"));
+                }
+                using (var w = new Workers(l, containJX: "1"))
+                {
+                    w.Run();
+                    Assert.NotNull(w.WaitFor("F3000009"));
+                    Assert.DoesNotContain(w.Snapshot(), s => s.type == "F3000008");
+                    int seen = w.Snapshot().Length;
+                    w.Main.ManualInputCollectRun();
+                    Assert.NotNull(w.WaitFor("F3000008", seen));
+                    Assert.NotNull(w.WaitFor("F3000009", seen));
+                }
+            }
+        }
+
+        [Fact]
+        public void Token_AsksForTheCertificatePasswordFirstThenUploads()
+        {
+            using (var l = new Layout())
+            {
+                l.Sql("INSERT INTO SPINFO(NSRSBH,SPBH,SPTYPE,PTPWD,LASTTIME) VALUES('" + TAXNO + "','6617DE1X','1','pt123456','2026-01-01 00:00:00')");
+                using (var w = new Workers(l, containJX: "1", inputType: "0"))
+                {
+                    w.Answer = p => { if (p.mResult.type == "F2000004") p.mSpInfo.mzspwd = "12345678"; return 0; };
+                    w.Run();
+                    l.Plug("dev1", TAXNO, "1");
+                    Assert.Equal(FGMESSAGE.FG_MSG_FPCJ_NO_ZSKL, w.WaitFor("F2000004").tips);
+                    Assert.True(Layout.WaitFor(() => File.Exists(l["platform/token/" + TAXNO])));
+                    Assert.Equal("[('12345678',)]", l.Sql("select CERPWD from SPINFO"));
+                }
+            }
+        }
+    }
+}
