@@ -30,7 +30,7 @@ namespace ZalvoTec.Tests
         }
 
         [Fact]
-        public void Settings_ProductLookupIgnoresCaseAndFallsBackToDefault_LayoutFollowsModules()
+        public void Settings_ProductLookupIgnoresCaseAndFallsBackToDefault_LayoutFollowsModulesAndLogCount()
         {
             using (var l = new Layout())
             {
@@ -68,6 +68,9 @@ namespace ZalvoTec.Tests
                         ui.Call("InitUIComponent", new object[] { null });
                         Assert.False(ui.Get<Control>("pic_xxcj").Visible);
                         Assert.Equal(new Point(198, 382), ui.Get<Control>("pic_spzt").Location);
+                        l.SetConfig("LogCount", "0");
+                        ui.Call("LaunchUI");
+                        Assert.False(ui.Get<ToolStripItem>("ToolUpadLog").Available);
                     }
                     finally
                     {
