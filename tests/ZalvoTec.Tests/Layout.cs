@@ -40,6 +40,21 @@ namespace ZalvoTec.Tests
 
         public string this[string relative] => Path.Combine(Root, relative);
 
+        /// <summary>Makes the layout's bin the working folder, as the program has it, until disposed.</summary>
+        public IDisposable InBin()
+        {
+            string old = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = this["bin"];
+            return new Restore(() => Environment.CurrentDirectory = old);
+        }
+
+        private class Restore : IDisposable
+        {
+            private readonly Action mAction;
+            public Restore(Action action) { mAction = action; }
+            public void Dispose() => mAction();
+        }
+
         /// <summary>
         /// Sets a key of config/config.xml, and puts the file where code reading it relative to
         /// Application.StartupPath (the test runner's folder) finds it too.
