@@ -76,6 +76,29 @@ namespace ZalvoTec.Tests
         }
 
         [Fact]
+        public void StartedAndStopped_SwitchTheWindowsServiceButtons()
+        {
+            using (var l = new Layout())
+            using (var ui = new ProgramUi(l))
+            {
+                ui.WaitStarted();
+                var open = ui.Get<System.Windows.Forms.Control>("btn_open_kpfw");
+                var stop = ui.Get<System.Windows.Forms.Control>("btn_stop_kpfw");
+                foreach (string type in new[] { "F4000001", "F4000002" })
+                {
+                    var param = new WorkParam { mSpInfo = new SpInfo { mOnLine = true } };
+                    param.mResult.type = type;
+                    var worker = new System.Threading.Thread(() => ui.Main.UIChanged_Listener(param));
+                    worker.Start();
+                    Assert.True(ui.Pump(() => !worker.IsAlive));
+                    bool started = type == "F4000001";
+                    Assert.Same(started ? Properties.Resources.btn_open_disabled : Properties.Resources.btn_open_enabled, open.BackgroundImage);
+                    Assert.Same(started ? Properties.Resources.btn_stop_enabled : Properties.Resources.btn_stop_disabled, stop.BackgroundImage);
+                }
+            }
+        }
+
+        [Fact]
         public void BehindTheCheck_A51DeviceWithoutTheAssistantTriesItsDownload()
         {
             using (var l = new Layout())
