@@ -19,10 +19,11 @@ typedef int (*CallBack)(const char *msg);
 int CheckPassword(const char *nsrsbh, const char *name, const char *pwd);
 int ReadDeviceValues(const char *nsrsbh, const char *key, char values[][512], int max);
 
-/* 0 when both passwords are right; else the reason is in result. */
+/* 0 when both passwords are right (result left empty); else the reason is in result. */
 static int check_passwords(const char *taxno, const char *cerpwd, const char *ptpwd, char *result)
 {
     char stored[1][512];
+    result[0] = 0;
     if (ReadDeviceValues(taxno, "PTPWD", stored, 1) < 0) {
         strcpy(result, "税控设备未连接");
         return -1;
@@ -51,7 +52,6 @@ int Token(const char *taxno, const char *cerpwd, const char *ptpwd, const char *
 {
     char path[512];
     struct stat st;
-    result[0] = 0;
     int ret = check_passwords(taxno, cerpwd, ptpwd, result);
     if (ret != 0) return ret;
     mkdir(PLATFORM, 0755);
@@ -73,7 +73,6 @@ int fpdk_zhfw_init(char *result)
 
 int fpdk_zhfw_taxinfo(const char *area, const char *taxno, const char *cerpwd, const char *ptpwd, const char *splx, char *result, CallBack callback)
 {
-    result[0] = 0;
     int ret = check_passwords(taxno, cerpwd, ptpwd, result);
     if (ret == 0) report(callback, "taxinfo", "10");
     return ret;
@@ -84,7 +83,6 @@ int fpdk_zhfw_invoice(const char *area, const char *taxno, const char *cerpwd, c
     static char invoices[256][512];
     sqlite3 *db;
     char value[32];
-    result[0] = 0;
     int ret = check_passwords(taxno, cerpwd, ptpwd, result);
     if (ret != 0) return ret;
     int n = ReadDeviceValues(taxno, "JXFP", invoices, 256);
@@ -116,7 +114,6 @@ int fpdk_zhfw_invoice(const char *area, const char *taxno, const char *cerpwd, c
 
 int fpdk_zhfw_customs(const char *area, const char *taxno, const char *cerpwd, const char *ptpwd, const char *splx, char *result, CallBack callback)
 {
-    result[0] = 0;
     int ret = check_passwords(taxno, cerpwd, ptpwd, result);
     if (ret == 0) report(callback, "customs", "10");
     return ret;
