@@ -76,7 +76,7 @@ namespace MainExecute.Helper
         /// </summary>
         public static void KillProcess(string processName)
         {
-            Process[] processes = Process.GetProcesses();
+            Process[] processes = Process.GetProcessesByName(processName);
             foreach (Process p in processes)
             {
                 if (p.ProcessName == processName)
