@@ -43,6 +43,8 @@ namespace ZalvoTec.Tests
             isForse = "0";
             Assert.Empty(FileHelper.FilterFileOrderBy(new List<string> { "1.0.0_1.7z" }, "1.0.0", ref isForse, ref last));
             Assert.Equal("0", isForse);
+            Assert.Equal(new[] { "1.0.9_0.7z", "1.0.10_0.7z" }, FileHelper.FilterFileOrderBy(new List<string> { "1.0.10_0.7z", "1.0.9_0.7z" }, "1.0.0", ref isForse, ref last));
+            Assert.Equal("1.0.10", last);
         }
 
         [Fact]

@@ -449,7 +449,7 @@ namespace RalnoNix.HELPER
             try
             {
                 System.Version ver = new Version(version);
-                fileNameList = fileNameList.OrderBy(i => i).ToList();
+                fileNameList = fileNameList.OrderBy(i => System.Version.TryParse(i.Split('_')[0], out Version v) ? v : new Version(int.MaxValue, 0)).ThenBy(i => i).ToList();
                 foreach (var item in fileNameList)
                 {
                     // Expected names are "<version>_1.7z" for forced updates or "<version>_0.7z"
