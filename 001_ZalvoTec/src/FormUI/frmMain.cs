@@ -1280,6 +1280,9 @@ namespace ZalvoTec.FormUI
             // thread. The finally block always ends by killing this process, even when stop
             // throws.
             ShowMask();
+            // The tray icon is hidden here, on the UI thread: removing a shown one from the
+            // shutdown thread waits forever under Mono.
+            this.notifyIcon1.Visible = false;
             new Thread(() =>
             {
                 try
