@@ -86,19 +86,26 @@ namespace ZalvoTec.Tests
         }
 
         [Fact]
-        public void Token_AsksForTheCertificatePasswordFirstThenUploads()
+        public void Token_AsksForTheCertificateAndPlatformPasswords_UploadsKeepsThemAndReports()
         {
             using (var l = new Layout())
             {
-                l.Sql("INSERT INTO SPINFO(NSRSBH,SPBH,SPTYPE,PTPWD,LASTTIME) VALUES('" + TAXNO + "','6617DE1X','1','pt123456','2026-01-01 00:00:00')");
+                l.Sql("INSERT INTO SPINFO(NSRSBH,SPBH,SPTYPE,PTPWD,LASTTIME) VALUES('" + TAXNO + "','6617DE1X','1','wrong','2026-01-01 00:00:00')");
                 using (var w = new Workers(l, containJX: "1", inputType: "0"))
                 {
-                    w.Answer = p => { if (p.mResult.type == "F2000004") p.mSpInfo.mzspwd = "12345678"; return 0; };
+                    w.Answer = p =>
+                    {
+                        if (p.mResult.type == "F2000004") p.mSpInfo.mzspwd = "12345678";
+                        if (p.mResult.type == "F2000002") p.mSpInfo.mptpwd = "pt123456";
+                        return 0;
+                    };
                     w.Run();
                     l.Plug("dev1", TAXNO, "1");
                     Assert.Equal(FGMESSAGE.FG_MSG_FPCJ_NO_ZSKL, w.WaitFor("F2000004").tips);
-                    Assert.True(Layout.WaitFor(() => File.Exists(l["platform/token/" + TAXNO])));
-                    Assert.Equal("[('12345678',)]", l.Sql("select CERPWD from SPINFO"));
+                    Assert.Equal(FGMESSAGE.FG_MSG_PTKL_FAIL, w.WaitFor("F2000002").tips);
+                    Assert.NotNull(w.WaitFor("F3000009"));
+                    Assert.True(File.Exists(l["platform/token/" + TAXNO]));
+                    Assert.Equal("[('12345678', 'pt123456')]", l.Sql("select CERPWD,PTPWD from SPINFO"));
                 }
             }
         }

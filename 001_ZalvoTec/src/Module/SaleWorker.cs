@@ -785,6 +785,10 @@ namespace ZalvoTec.Module
                             LogHelper.Logger("进项模块......(校验) 上传进项TOKEN失败：" + result);
                             mDataparam.ErrorUpload("Token", result, mparam.mSpInfo);
                         }
+                        // An accepted upload keeps the platform password, as the comprehensive
+                        // service does; the window hears how each upload ended.
+                        if (ret == 0 || ret == 1)
+                            DbOperation.SavePtPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mptpwd, ref result);
                         #region 全量采集
                         if (mparam.mSpInfo.mSplx == "1")
                         {
@@ -792,6 +796,8 @@ namespace ZalvoTec.Module
                             ImportFunctions.OnEventUnLock();
                         }
                         #endregion
+                        mparam.mResult.Copy("9999", string.Empty, string.Empty, ret == 0 || ret == 1 ? "F3000009" : "F3000010");
+                        mparam.mTokenListener(mparam);
                         // The thread sleeps InputTime minutes while holding the lock on "token".
                         Thread.Sleep(60000 * GlobalInfo.GetInstance().mGysInfo.InputTime);
                     }
