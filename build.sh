@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds every part and assembles the install layout in dist/ (git-ignored):
 #   dist/MainExecute.exe, dist/version, dist/config/, dist/fg4600.dll (SQLite, from the shipped schema),
-#   dist/bin/B-BelreVo.exe and its libraries, and the native stand-ins of stubs/native where Const.cs names them.
+#   dist/bin/B-BelreVo.exe and its libraries, dist/software/ (where the invoicing software is installed),
+#   and the native stand-ins of stubs/native where Const.cs names them.
 # "./build.sh test" then runs the tests under Xvfb and prints "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -9,7 +10,7 @@ ROOT=$PWD
 DIST=$ROOT/dist
 
 dotnet build ZalvoTec.slnx -c Release -v q -nologo
-mkdir -p "$DIST/bin" "$DIST/config" "$DIST/employ" "$DIST/devices" "$DIST/core/fg" "$DIST/core/sxb/invoice" "$DIST/core/sxb/token"
+mkdir -p "$DIST/bin" "$DIST/config" "$DIST/employ" "$DIST/devices" "$DIST/software" "$DIST/core/fg" "$DIST/core/sxb/invoice" "$DIST/core/sxb/token"
 
 # native stand-ins
 gcc -shared -fPIC -O2 -o "$DIST/Invoice.so" stubs/native/Invoice.c -lsqlite3

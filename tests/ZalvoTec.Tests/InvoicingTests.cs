@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using ZalvoTec.Helper;
@@ -99,7 +100,7 @@ namespace ZalvoTec.Tests
         }
 
         [Fact]
-        public void BehindTheCheck_A51DeviceWithoutTheAssistantTriesItsDownload()
+        public void BehindTheCheck_A51DeviceWithoutTheAssistantDownloadsAndInstallsIt()
         {
             using (var l = new Layout())
             using (var w = new Workers(l))
@@ -115,6 +116,19 @@ namespace ZalvoTec.Tests
                     Assert.Contains("正在为您下载并自动安装51助手", w.WaitFor("F2000007").tips);
                     Assert.NotNull(w.WaitFor("F4000002"));
                     Assert.Contains(w.Snapshot(), s => s.tips == FGMESSAGE.FG_MSG_FGKP_INSTALL51_FAIL);
+
+                    // Served, the package is unpacked into employ, run with /S and kept in software.
+                    using (var ftp = new FtpServer())
+                    {
+                        l.SetConfig("UpdateServer", ftp.Url);
+                        Layout.Program(ftp["pkg/51发票助手.exe"], "");
+                        l.Run("7z", "a -bd -bso0 " + ftp["upload/update/B-Belrevo-Product/install/51/51.upk"] + " .", ftp["pkg"]);
+                        int seen = w.Snapshot().Length;
+                        w.Main.FgkpRun();
+                        Assert.True(Layout.WaitFor(() => w.Snapshot().Skip(seen).Any(s => s.type == "F2000010" && s.tips == FGMESSAGE.FG_MSG_FGKP_INSTALL51_SUCESS)));
+                        Assert.True(File.Exists(l["software/51发票助手.exe"]));
+                        Assert.False(File.Exists(l["employ/51发票助手.exe"]));
+                    }
                 }
                 finally
                 {

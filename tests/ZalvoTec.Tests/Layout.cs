@@ -71,10 +71,14 @@ namespace ZalvoTec.Tests
         }
 
         /// <summary>Puts a small program at bin/B-BelreVo.exe that records the working folder of each start in bin/started.</summary>
-        public void FakeMainProgram()
+        public void FakeMainProgram() => Program(this["bin/B-BelreVo.exe"], "System.IO.File.AppendAllText(\"started\", System.Environment.CurrentDirectory + \"\\n\");");
+
+        /// <summary>Compiles a small program whose Main runs these statements.</summary>
+        public static void Program(string path, string main)
         {
-            var result = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateExecutable = true, OutputAssembly = this["bin/B-BelreVo.exe"] },
-                "class P { static void Main() { System.IO.File.AppendAllText(\"started\", System.Environment.CurrentDirectory + \"\\n\"); } }");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var result = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateExecutable = true, OutputAssembly = path },
+                "class P { static void Main() { " + main + " } }");
             if (result.Errors.HasErrors) throw new Exception(result.Errors[0].ToString());
         }
 

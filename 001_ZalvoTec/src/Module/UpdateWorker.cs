@@ -32,7 +32,7 @@ namespace ZalvoTec.Module
                     remoteFile = Constants.TOKEN_AERA_REMOTE,
                     localFile = Constants.CONFIG_FLODER,
                     files = new List<string> { Constants.TOKEN_AERA },
-                    isCompressed = "0",
+                    isCompressed = "1",
                     titleName = Constants.TOKEN_AERA
                 };
                 string result = new DxUpdateCtl().DownloadUpdateFile(JsonHepler.stringify(request), null);
@@ -107,12 +107,8 @@ namespace ZalvoTec.Module
                     isCompressed = "0",
                     titleName = "软件升级包"
                 };
-                bool success = JsonHepler.parse<CommonResponseModel>(dxupdate.DownloadUpdateFile(JsonHepler.stringify(request), null)).code == "0000";
                 dxupdate.updateInfo = "";
-                foreach (string file in files)
-                {
-                    success = success && ZipHelper.Un7Z(UPDATE_LOCAL + file, "..", ref dxupdate.updateInfo);
-                }
+                bool success = JsonHepler.parse<CommonResponseModel>(dxupdate.DownloadUpdateFile(JsonHepler.stringify(request), null)).code == "0000";
                 if (!success)
                 {
                     LogHelper.Logger("升级模块......" + FGMESSAGE.FG_MSG_RJSJ_DOWNLOAD_FAILED);

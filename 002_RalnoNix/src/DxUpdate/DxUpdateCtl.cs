@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using Newtonsoft.Json;
 using RalnoNix.HELPER;
+using SevenZip;
 
 namespace DxUpdate
 {
@@ -49,7 +51,8 @@ namespace DxUpdate
         }
 
         /// <summary>
-        /// Downloads the request's files from its remote folder into its local folder.
+        /// Downloads the request's files from its remote folder into its local folder, and unpacks
+        /// each one when the request marks them as packages (isCompressed "0").
         /// </summary>
         public string DownloadUpdateFile(string requestJson, ProgressDelegate progress)
         {
@@ -78,6 +81,10 @@ namespace DxUpdate
                         }
                         progress?.Invoke(request.titleName, 1, 100, total);
                     }
+                    if (request.isCompressed == "0")
+                    {
+                        Unpack(Path.Combine(request.localFile, file), Path.Combine(request.localFile, ".."));
+                    }
                 }
             }
             catch (Exception ex)
@@ -88,6 +95,33 @@ namespace DxUpdate
                 progress?.Invoke(request?.titleName, 1, 0, 0);
             }
             return JsonConvert.SerializeObject(result);
+        }
+
+        /// <summary>
+        /// Unpacks a package as the program lays packages out: ReadMe into directory, every other
+        /// entry into employ inside it. Its release notes (name, ReadMe, files) go to updateInfo.
+        /// </summary>
+        private void Unpack(string package, string directory)
+        {
+            string files = "";
+            updateInfo += "版本号 ：" + Path.GetFileNameWithoutExtension(package) + "  更新时间" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n";
+            using (SevenZipExtractor extractor = new SevenZipExtractor(package))
+            {
+                foreach (ArchiveFileInfo entry in extractor.ArchiveFileData)
+                {
+                    if (entry.FileName == "ReadMe")
+                    {
+                        extractor.ExtractFiles(directory, entry.Index);
+                        updateInfo += "[更新内容]\r\n" + File.ReadAllText(Path.Combine(directory, entry.FileName), Encoding.Default);
+                    }
+                    else
+                    {
+                        extractor.ExtractFiles(Path.Combine(directory, "employ"), entry.Index);
+                        files += entry.FileName == "version" ? "" : "\r\n" + entry.FileName;
+                    }
+                }
+            }
+            updateInfo += "\r\n[更新文件]" + files + "\r\n";
         }
 
         /// <summary>

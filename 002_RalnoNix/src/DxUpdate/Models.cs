@@ -4,7 +4,8 @@ namespace DxUpdate
 {
     /// <summary>
     /// A download request: the files named in files are fetched from remoteFile (a folder of the
-    /// update server) into localFile.
+    /// update server) into localFile. isCompressed "0" marks them as packages to unpack (into
+    /// employ beside localFile, ReadMe beside it); any other value keeps them as downloaded.
     /// </summary>
     public class DownloadRequestModel
     {
