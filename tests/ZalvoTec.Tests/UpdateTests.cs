@@ -45,6 +45,34 @@ namespace ZalvoTec.Tests
             Assert.Equal("0", isForse);
             Assert.Equal(new[] { "1.0.9_0.7z", "1.0.10_0.7z" }, FileHelper.FilterFileOrderBy(new List<string> { "1.0.10_0.7z", "1.0.9_0.7z" }, "1.0.0", ref isForse, ref last));
             Assert.Equal("1.0.10", last);
+            Assert.Equal(new[] { "1.9_1.upk", "1.10_1.upk" }, FileHelper.FilterFileOrderBy2(new List<string> { "1.10", "ReadMe", "1.9" }, "1.0", ref isForse, ref last));
+            Assert.Equal("1.10", last);
+        }
+
+        [Fact]
+        public void LibraryFiles_ANewSettingsFileTakesReadsAndDeletesKeys_TextReadsBackAsWritten()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zalvo-files-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "settings.xml");
+                var created = ConfigHelper.LoadOrCreateFile(file);
+                Assert.Equal("invoice.service.example", created["EWMKPDomain"]);
+                created["LogCount"] = "0";
+                var reopened = ConfigHelper.LoadOrCreateFile(file);
+                Assert.Equal("0", reopened["LogCount"]);
+                reopened.DeleteConfigKey("LogCount");
+                Assert.Equal("", reopened["LogCount"]);
+                Assert.Equal("invoice.service.example", reopened["EWMKPDomain"]);
+
+                FileHelper.WriteFile(Path.Combine(dir, "ReadMe"), "版本升级内容 V1.0.1");
+                Assert.Equal("版本升级内容 V1.0.1", FileHelper.ReadFile(Path.Combine(dir, "ReadMe")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

@@ -18,8 +18,8 @@ namespace RalnoNix.HELPER
         }
 
         /// <summary>
-        /// Reads return an empty string when the key is absent; writes only change an existing
-        /// Property node and never add one.
+        /// Reads return an empty string when the key is absent; writes change an existing
+        /// Property node or add one.
         /// </summary>
         public string this[string key]
         {
@@ -52,9 +52,7 @@ namespace RalnoNix.HELPER
         }
 
         /// <summary>
-        /// A new file is created at the name exactly as given, but an existing one is reopened
-        /// through LoadFile, which prefixes the startup path again, so a relative name must be the
-        /// same in both cases.
+        /// The file is checked, created and reopened at the name exactly as given.
         /// </summary>
         public static ConfigHelper LoadOrCreateFile(string filename)
         {
@@ -68,12 +66,12 @@ namespace RalnoNix.HELPER
 
                 return configHelper;
             }
-            return LoadFile(filename);
+            return new ConfigHelper { FileName = filename };
         }
 
         /// <summary>
-        /// The new file has Settings as its root and no Config/Properties nodes, so key lookups on
-        /// it return empty and AddOrSetKeyValue throws until such nodes exist.
+        /// The new file has the Config/Properties layout the readers and writers use, with the
+        /// EWMKPDomain key.
         /// </summary>
         protected virtual void CreateFile()
         {
@@ -85,14 +83,15 @@ namespace RalnoNix.HELPER
             xmldecl = doc.CreateXmlDeclaration("1.0", "UTF-8", null);
             doc.AppendChild(xmldecl);
 
-            //设置根节点 Settings
-            XmlElement Root = doc.CreateElement("Settings");
+            //设置根节点 Config
+            XmlElement Root = doc.CreateElement("Config");
             doc.AppendChild(Root);
 
-            XmlElement el = doc.CreateElement("Config");
+            XmlElement el = doc.CreateElement("Properties");
             Root.AppendChild(el);
 
-            XmlElement ewmd = doc.CreateElement("EWMKPDomain");
+            XmlElement ewmd = doc.CreateElement("Property");
+            ewmd.SetAttribute("key", "EWMKPDomain");
             ewmd.InnerText = "invoice.service.example";
             el.AppendChild(ewmd);
 
@@ -119,9 +118,8 @@ namespace RalnoNix.HELPER
                 var nodeList = propertiesNode.SelectNodes("Property");
                 foreach (XmlNode xn in nodeList)
                 {
-                    // A Property without a key attribute throws here; the catch turns that into an
-                    // empty result even when a later node would have matched.
-                    var k = xn.Attributes["key"].Value;
+                    // A Property without a key attribute is skipped.
+                    var k = xn.Attributes["key"]?.Value;
                     if (k != null && k.Equals(key))
                     {
                         result = xn.InnerText;
@@ -216,27 +214,35 @@ namespace RalnoNix.HELPER
         }
 
         /// <summary>
-        /// basePath is not used; the lookup always goes through Config/Properties/Property and
-        /// throws NullReferenceException when either node is missing.
+        /// basePath is not used; the lookup always goes through Config/Properties/Property, and
+        /// the Properties node and the key's Property node are added when missing.
         /// </summary>
         public void AddOrSetKeyValue(string basePath, string key, string value)
         {
             var doc = GetXmlDocument();
 
-            var nodeList = doc.SelectSingleNode("Config").SelectSingleNode("Properties").SelectNodes("Property");
+            var configNode = doc.SelectSingleNode("Config") ?? doc.AppendChild(doc.CreateElement("Config"));
+            var propertiesNode = configNode.SelectSingleNode("Properties") ?? configNode.AppendChild(doc.CreateElement("Properties"));
+            var nodeList = propertiesNode.SelectNodes("Property");
+            bool found = false;
             foreach (XmlNode xn in nodeList)
             {
-                var k = xn.Attributes["key"].Value;
+                var k = xn.Attributes["key"]?.Value;
                 if (k != null && k.Equals(key))
                 {
                     xn.InnerText = value;
+                    found = true;
                     break;
                 }
             }
+            if (!found)
+            {
+                XmlElement property = doc.CreateElement("Property");
+                property.SetAttribute("key", key);
+                property.InnerText = value;
+                propertiesNode.AppendChild(property);
+            }
 
-
-            // The file is saved even when no key matched, so a write of an unknown key still
-            // rewrites the file.
             doc.Save(FileName);
         }
 
@@ -255,15 +261,14 @@ namespace RalnoNix.HELPER
         {
             var doc = GetXmlDocument();
             // configBasePath is relative to the document, so this only matches a Config root with
-            // a Properties child; the key is used as an element name here, unlike the
-            // Property/@key layout used by the readers.
+            // a Properties child; the key is matched by the Property/@key layout the readers use.
             var appSettingNode = doc.SelectSingleNode(configBasePath);
             if (appSettingNode == null)
             {
                 return;
             }
 
-            var keyNode = doc.SelectSingleNode(configBasePath + "/" + key);
+            var keyNode = doc.SelectSingleNode(configBasePath + "/Property[@key='" + key + "']");
             if (keyNode == null)
             {
                 return;

@@ -34,9 +34,10 @@ namespace RalnoNix.HELPER
         public static string ReadFile(string fileName)
         {
             int isHide = 0;
-            // A read-only flag is cleared before opening and set back afterwards; if the read
-            // throws, the flag stays cleared.
-            if (File.GetAttributes(fileName).ToString().IndexOf("ReadOnly") != -1)
+            // A read-only flag is cleared before opening and the attributes are set back
+            // afterwards; if the read throws, the flag stays cleared.
+            FileAttributes attributes = File.GetAttributes(fileName);
+            if (attributes.ToString().IndexOf("ReadOnly") != -1)
             {
                 File.SetAttributes(@fileName, FileAttributes.Normal);
                 isHide = 1;
@@ -49,12 +50,11 @@ namespace RalnoNix.HELPER
             fsRead.Close();
             if (isHide == 1)
             {
-                File.SetAttributes(@fileName, FileAttributes.ReadOnly);
+                File.SetAttributes(@fileName, attributes);
                 isHide = 0;
             }
-            // Decodes with the system ANSI code page, while WriteFile writes UTF-8, so non-ASCII
-            // text may not round-trip.
-            return Encoding.Default.GetString(bts);
+            // Decodes UTF-8, as WriteFile writes it, without its byte-order mark.
+            return Encoding.UTF8.GetString(bts).TrimStart('\uFEFF');
         }
 
         public static List<string> ReadFileLine(string fileName)
@@ -66,9 +66,8 @@ namespace RalnoNix.HELPER
                 StreamReader sr = new StreamReader(fsRead, Encoding.Default);
                 fsRead.Seek(0, SeekOrigin.Begin);
                 string line = sr.ReadLine();
-                // Reading stops at the first empty line, so lines after a blank one are never
-                // returned.
-                while (line != null && line != "")
+                // Empty lines are returned too; reading stops at the end of the file.
+                while (line != null)
                 {
                     list.Add(line);
                     line = sr.ReadLine();
@@ -88,6 +87,7 @@ namespace RalnoNix.HELPER
             // The default browser path is read but not used; a missing registry key throws here
             // before the path is opened.
             string currentUserDefaultBrowserPath = key1.GetValue("").ToString(); LogHelper.logger.Debug(path.Replace("\\", "/"));
+            key1.Close();
             Process.Start(path);
         }
 
@@ -178,10 +178,9 @@ namespace RalnoNix.HELPER
                 string[] fileNames = Directory.GetFiles(folderPath);
                 for (int i = 0; i < fileNames.Length; i++)
                 {
-                    // A file name without a dot gives index -1 and Substring throws, which ends
-                    // the scan; the catch still returns the matches found so far.
+                    // A file name without a dot has no extension and matches nothing.
                     int index = fileNames[i].LastIndexOf('.');
-                    string ext = fileNames[i].Substring(index);
+                    string ext = index < 0 ? "" : fileNames[i].Substring(index);
                     bool status = false;
 
                     // ex is a comma-separated list compared exactly, including the dot and case,
@@ -220,7 +219,7 @@ namespace RalnoNix.HELPER
                 for (int i = 0; i < paths.Length; i++)
                 {
                     int index = paths[i].LastIndexOf('\\');
-                    if (!paths[i].Substring(index).Contains(fistChar))
+                    if (!paths[i].Substring(index + 1).Contains(fistChar))
                     { 
                     result.Add(paths[i]);
                      }
@@ -262,7 +261,8 @@ namespace RalnoNix.HELPER
             {
                 return 0;
             }
-            if (File.GetAttributes(fileName).ToString().IndexOf("ReadOnly") != -1)
+            FileAttributes attributes = File.GetAttributes(fileName);
+            if (attributes.ToString().IndexOf("ReadOnly") != -1)
             {
                 File.SetAttributes(@fileName, FileAttributes.Normal);
                 isReadOnly = 1;
@@ -274,7 +274,7 @@ namespace RalnoNix.HELPER
             {
                 if (isReadOnly == 1)
                 {
-                    File.SetAttributes(@fileName, FileAttributes.ReadOnly);
+                    File.SetAttributes(@fileName, attributes);
                 }
                 // Return 2 means in use, 1 means free, 0 means missing.
                 return 2;
@@ -282,7 +282,7 @@ namespace RalnoNix.HELPER
             CloseHandle(vHandle);
             if (isReadOnly == 1)
             {
-                File.SetAttributes(@fileName, FileAttributes.ReadOnly);
+                File.SetAttributes(@fileName, attributes);
                 isReadOnly = 0;
             }
             return 1;
@@ -299,8 +299,12 @@ namespace RalnoNix.HELPER
             {
                 foreach (string item in paths)
                 {
-                    // Unlike the single-path version, missing files also give HFILE_ERROR and
-                    // count as open, and read-only files are not handled.
+                    // A missing file is not open, as in the single-path version; read-only files
+                    // are not handled.
+                    if (!File.Exists(item))
+                    {
+                        continue;
+                    }
                     IntPtr vHandle = _lopen(item, OF_READWRITE | OF_SHARE_DENY_NONE);
                     if (vHandle == HFILE_ERROR)
                     {
@@ -415,9 +419,9 @@ namespace RalnoNix.HELPER
             try
             {
                 System.Version ver = new Version(version);
-                // Ordering is by string, so "1.10" sorts before "1.9"; lastVersion ends as the
-                // last match in string order, not always the highest version.
-                fileNameList = fileNameList.OrderBy(i => i).ToList();
+                // Ordering is by version, so "1.9" comes before "1.10" and lastVersion ends as the
+                // highest one; names that are no version come first and are skipped.
+                fileNameList = fileNameList.OrderBy(i => System.Version.TryParse(i, out Version v) ? v : new Version()).ThenBy(i => i).ToList();
                 foreach (var item in fileNameList)
                 {
                     System.Version ver2 = new System.Version();
@@ -462,12 +466,14 @@ namespace RalnoNix.HELPER
                         {
                             strVer = strVer.Substring(0, strVer.IndexOf("_1"));
                         }
+                        else if (strVer.Contains("_0"))
+                        {
+                            strVer = strVer.Substring(0, strVer.IndexOf("_0"));
+                        }
                         else
                         {
-                            // A name with neither suffix makes IndexOf return -1 and Substring
-                            // throw, which the empty catch turns into stopping the scan with the
-                            // list built so far.
-                            strVer = strVer.Substring(0, strVer.IndexOf("_0"));
+                            // A name with neither suffix is skipped.
+                            continue;
                         }
                         System.Version ver2 = new System.Version();
                         if (System.Version.TryParse(strVer, out ver2) && ver < ver2)
