@@ -92,9 +92,8 @@ namespace MainExecute
             }
             catch (Exception ex)
             {
-                // OpenOrCreate does not truncate. A shorter message overwrites only the start of
-                // an older, longer log and leaves its tail.
-                var fs = System.IO.File.Open("info.txt", System.IO.FileMode.OpenOrCreate);
+                // Create empties an older log, so only this failure is left in it.
+                var fs = System.IO.File.Open("info.txt", System.IO.FileMode.Create);
                 byte[] bs = Encoding.Default.GetBytes(ex.ToString());
                 fs.Write(bs, 0, bs.Length);
                 fs.Flush();

@@ -329,11 +329,11 @@ namespace MainExecute.Helper
         }
 
         /// <summary>
-        /// OpenOrCreate keeps existing content, so writes start at offset 0 over any older text.
+        /// Create empties an existing log, so no older text is left after the new one.
         /// </summary>
         public static void OpenLog(string file,ref FileStream fs)
         {
-             fs = File.Open(@file, FileMode.OpenOrCreate);
+             fs = File.Open(@file, FileMode.Create);
         }
         public static void WriteLog(FileStream fs,string msg)
         {

@@ -34,7 +34,7 @@ namespace MainExecute.Helper
             try
             {
                 //直接检查fontname是否可以获取字体 异常则安装
-                Font f = new Font(@fontName, 10F);
+                using (Font f = new Font(@fontName, 10F))
                 if (f.Name != fontName)
                 {
                     return false;
@@ -67,6 +67,7 @@ namespace MainExecute.Helper
             proc.WaitForExit();
 
             var exitValue = proc.ExitCode;
+            proc.Dispose();
         }
         
         /// <summary>
