@@ -25,6 +25,8 @@ namespace TextBoxEx
             Controls.Add(mBox);
             BackColor = Color.White;
             mBox.TextChanged += (s, e) => Invalidate();
+            // A click on the inner box is a click on this box.
+            mBox.Click += (s, e) => OnClick(e);
             Layout += (s, e) => mBox.SetBounds(Radius / 2 + 3, Math.Max(1, (Height - mBox.PreferredHeight) / 2), Math.Max(1, Width - Radius - 6), mBox.PreferredHeight);
         }
 

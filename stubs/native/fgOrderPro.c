@@ -6,6 +6,7 @@
  * and with other processes (flock on /tmp/<name>.lock). Unlocking a lock that is not held does
  * nothing, as the callers unlock without having locked; a lock left by a thread that was aborted
  * before its unlock is taken over after 10 seconds. */
+#include <errno.h>
 #include <fcntl.h>
 #include <pthread.h>
 #include <string.h>
@@ -34,7 +35,9 @@ int OnEventLock(void)
     struct timespec until;
     clock_gettime(CLOCK_REALTIME, &until);
     until.tv_sec += 10;
-    sem_timedwait(&lock_sem, &until);
+    /* a signal (the runtime's collector uses them) cuts the wait short: wait again */
+    while (sem_timedwait(&lock_sem, &until) != 0 && errno == EINTR)
+        ;
     flock(lock_fd, LOCK_EX);
     return 0;
 }

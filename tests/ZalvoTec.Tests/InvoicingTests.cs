@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using ZalvoTec.Helper;
 using ZalvoTec.Model;
 using ZalvoTec.Module;
@@ -68,6 +69,37 @@ namespace ZalvoTec.Tests
                     w.Main.FgkpStop();
                     Assert.NotNull(w.WaitFor("F4000002", seen));
                     Assert.False(GlobalInfo.GetInstance().KpfwStarted);
+
+                    // A stop asked for while a start waits for the certificate password stops the
+                    // service once it has started.
+                    ProgramUi.Get<SpInfo>(w.Main, "mSpinfo").mzspwd = "";
+                    certAnswers.Enqueue("12345678");
+                    var answer = w.Answer;
+                    Thread stopper = null;
+                    w.Answer = p =>
+                    {
+                        if (stopper == null)
+                        {
+                            stopper = new Thread(w.Main.FgkpStop);
+                            stopper.Start();
+                            Thread.Sleep(500);
+                        }
+                        return answer(p);
+                    };
+                    seen = w.Snapshot().Length;
+                    w.Main.FgkpRun();
+                    Assert.NotNull(w.WaitFor("F4000001", seen));
+                    Assert.NotNull(w.WaitFor("F4000002", seen));
+                    Assert.True(stopper.Join(15000));
+                    Assert.False(GlobalInfo.GetInstance().KpfwStarted);
+
+                    // A second start asked for during the first starts nothing more.
+                    w.Answer = answer;
+                    seen = w.Snapshot().Length;
+                    w.Main.FgkpRun();
+                    w.Main.FgkpRun();
+                    Assert.NotNull(w.WaitFor("F4000001", seen));
+                    Assert.False(Layout.WaitFor(() => w.Snapshot().Skip(seen).Count(s => s.type == "F4000003") > 1, 3000));
                 }
                 finally
                 {
@@ -85,6 +117,8 @@ namespace ZalvoTec.Tests
                 ui.WaitStarted();
                 var open = ui.Get<System.Windows.Forms.Control>("btn_open_kpfw");
                 var stop = ui.Get<System.Windows.Forms.Control>("btn_stop_kpfw");
+                // A taxpayer is shown, so the stopped service goes back to the enabled start button.
+                ui.Get<System.Windows.Forms.Control>("lab_nsrsbh_val").Text = TAXNO;
                 foreach (string type in new[] { "F4000001", "F4000002" })
                 {
                     var param = new WorkParam { mSpInfo = new SpInfo { mOnLine = true } };

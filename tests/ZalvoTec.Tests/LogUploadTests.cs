@@ -32,6 +32,16 @@ namespace ZalvoTec.Tests
                 {
                     Assert.Equal(new[] { "20261213.log" }, z.Cast<ZipEntry>().Select(e => e.Name).ToArray());
                 }
+
+                // Packed with a password, the files can be read only with it.
+                ZipHelper.MultiZip(new[] { l["log/20261213.log"] }, l["log.zip"], "pw123");
+                using (var z = new ZipFile(l["log.zip"]))
+                {
+                    Assert.True(z.GetEntry("20261213.log").IsCrypted);
+                    z.Password = "pw123";
+                    using (var reader = new StreamReader(z.GetInputStream(z.GetEntry("20261213.log"))))
+                        Assert.Equal("INFO - 页面加载......(成功)", reader.ReadToEnd());
+                }
             }
         }
 

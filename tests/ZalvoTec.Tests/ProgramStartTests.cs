@@ -1,7 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using ZalvoTec.FormUI;
 using ZalvoTec.Model;
 using Xunit;
 
@@ -26,6 +29,39 @@ namespace ZalvoTec.Tests
                 Assert.Equal(new Point(351, 382), ui.Get<Control>("pic_spzt").Location);
                 Assert.False(ui.Get<Control>("pic_kpfw").Visible);
                 Assert.True(ui.Get<ToolStripItem>("ToolUpadLog").Available);
+            }
+        }
+
+        [Fact]
+        public void TipsBox_ClosesItselfAfterItsCountdown_NotOnceAButtonClosedIt()
+        {
+            using (var l = new Layout())
+            using (l.InBin())
+            {
+                GysInfo gys = GlobalInfo.GetInstance().mGysInfo;
+                int time = gys.WmputTime;
+                gys.WmputTime = 1;
+                try
+                {
+                    using (var box = new frmMessageBox(frmMessageBox.TIPS_BOX, false, "提示"))
+                        Assert.Equal(DialogResult.Yes, box.ShowDialog());
+                    using (var box = new frmMessageBox(frmMessageBox.TIPS_BOX, false, "提示"))
+                    {
+                        box.Shown += (s, e) => typeof(frmMessageBox).GetMethod("btnCancel_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { null, EventArgs.Empty });
+                        Assert.Equal(DialogResult.No, box.ShowDialog());
+                        var sw = Stopwatch.StartNew();
+                        while (sw.ElapsedMilliseconds < 2500)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(50);
+                        }
+                        Assert.Equal(DialogResult.No, box.DialogResult);
+                    }
+                }
+                finally
+                {
+                    gys.WmputTime = time;
+                }
             }
         }
 

@@ -30,14 +30,9 @@ namespace ZalvoTec.Tests
                 }
             };
             answer.Start();
-            try
-            {
-                typeof(frmAllSet).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-            }
-            catch (TargetInvocationException)
-            {
-                // With no main window as its owner, the restart that follows the save has nothing to restart.
-            }
+            // With no main window open, the restart that follows the save has nothing to restart.
+            Assert.Empty(Application.OpenForms.OfType<frmMain>());
+            typeof(frmAllSet).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
             answer.Dispose();
             return asked;
         }
@@ -63,6 +58,15 @@ namespace ZalvoTec.Tests
                 string err = "";
                 var saved = DbOperation.SelectDataByTaxNo(TAXNO, SPBH, ref err);
                 Assert.Equal(new[] { "newcert", "88888888", "newpt", "/opt/kp" }, new[] { saved.mzspwd, saved.msppwd, saved.mptpwd, saved.mrjlj });
+
+                // Opened without an owner, the dialog shows the latest record and saves it too.
+                using (var form = new frmAllSet())
+                {
+                    Assert.Equal("newcert", Get<UTextBox>(form, "textbox_szkl").TextValue);
+                    Get<UTextBox>(form, "textbox_ptkl").TextValue = "pt2";
+                    Assert.True(Save(form));
+                }
+                Assert.Equal("[('pt2',)]", l.Sql("select PTPWD from SPINFO"));
             }
         }
 
@@ -92,6 +96,8 @@ namespace ZalvoTec.Tests
                 {
                     Assert.False(Get<UPictureBox>(form, "pic_zskl").Enabled);
                     Assert.False(Get<UPictureBox>(form, "pic_spkl").Enabled);
+                    Assert.False(Save(form));
+                    Assert.Equal("证书口令不能为空", Toast());
                 }
             }
         }

@@ -112,8 +112,10 @@ namespace ZalvoTec.ControlEx
             rc = new Rectangle();
             SendMessage(this.Handle, EM_GETRECT, new IntPtr(0), ref rc);
 
-            // A new Graphics is created on each call to measure the font height.
-            SizeF size = this.CreateGraphics().MeasureString("字体高度", this.Font);//获取该字体高度
+            // A new Graphics is created on each call to measure the font height, and disposed.
+            SizeF size;
+            using (Graphics g = this.CreateGraphics())
+                size = g.MeasureString("字体高度", this.Font);//获取该字体高度
             //以下为将文本内容上下居中并靠左显示
             rc.Y = (int)((this.Height - size.Height) / 2) + this.TextPadding.Top;//文本上下居中
             rc.X = this.TextPadding.Left;
@@ -173,6 +175,7 @@ namespace ZalvoTec.ControlEx
                 gf.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
 
                 pen.Dispose();
+                gf.Dispose();
                 m.Result = IntPtr.Zero;
 
                 ReleaseDC(m.HWnd, HDC);

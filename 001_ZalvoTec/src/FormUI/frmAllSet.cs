@@ -24,7 +24,8 @@ namespace ZalvoTec.FormUI
             new SetTextBox.UpdFont(textbox_spkl);
             new SetTextBox.UpdFont(textbox_ptkl);
             new SetTextBox.UpdFont(textbox_kp_path);
-            // owner is set only by this constructor and is used to restart after saving.
+            // owner is set only by this constructor and is used to restart after saving; without it
+            // the open main window restarts.
             this.owner = owner;
             LoadData(strNsrsbh, strSpbh);
             LoadUI();
@@ -205,8 +206,8 @@ namespace ZalvoTec.FormUI
                     // group_xxpz takes the slot of the hidden group_jxpz so no gap is left; if it
                     // is hidden as well, the move has no visible effect.
                     group_xxpz.Location = group_jxpz.Location;
-                    locSave.Y = locSave.Y - group_xxpz.Height - 20;
-                    locCancel.Y = locCancel.Y - group_xxpz.Height - 20;
+                    locSave.Y = locSave.Y - group_jxpz.Height - 20;
+                    locCancel.Y = locCancel.Y - group_jxpz.Height - 20;
                 }
 
                 btn_save.Location = locSave;
@@ -240,10 +241,10 @@ namespace ZalvoTec.FormUI
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            // The device password is required unless the device type is "0"; the certificate
-            // password is always required. The platform password and the path are saved as they
-            // are, even when empty.
-            if (spinfo.mSplx != "0" && string.IsNullOrEmpty(textbox_spkl.TextValue))
+            // The device password is required unless the device type is "0" or empty, as LoadData
+            // treats them, or no record was read; the certificate password is always required.
+            // The platform password and the path are saved as they are, even when empty.
+            if (!string.IsNullOrEmpty(spinfo?.mSplx) && spinfo.mSplx != "0" && string.IsNullOrEmpty(textbox_spkl.TextValue))
             {
                 MessageBoxEx.Show(DeviceMonitor.ReadSpmmName(spinfo.mSplx) + "不能为空", 10);
                 return;
@@ -260,7 +261,10 @@ namespace ZalvoTec.FormUI
             {
                 LogHelper.Logger("保存密码，立即重启");
                 DbOperation.SaveAll(lab_nsrsbh_val.Text, lab_sph_val.Text, textbox_kp_path.TextValue, textbox_spkl.TextValue, textbox_szkl.TextValue, textbox_ptkl.TextValue);
-                owner.Restart("1");
+                if (owner != null)
+                    owner.Restart("1");
+                else
+                    BelreVoHelp.Restart("1");
             }
         }
 

@@ -51,6 +51,7 @@ namespace ZalvoTec.FormUI
         /// 是否忙碌标记
         /// </summary>
         private bool isBusy = true;
+        private System.Threading.Timer mRestartTimer;
 
         /// <summary>
         /// 构造
@@ -241,11 +242,12 @@ namespace ZalvoTec.FormUI
             LogHelper.Logger($"窗口模块......(定时) " + t.ToLongDateString() + " " + t.ToLongTimeString());
             int msUntil = (int)(t - today).TotalMilliseconds;
 
-            // The timer is local and has no period, so it fires only once. doAt1AM calls
-            // setTaskAtFixedTime again to schedule the next run.
-            System.Threading.Timer timer = new System.Threading.Timer(doAt1AM);
+            // The timer is kept in a field so it is not collected before it fires, and has no
+            // period, so it fires only once. doAt1AM calls setTaskAtFixedTime again to schedule
+            // the next run.
+            mRestartTimer = new System.Threading.Timer(doAt1AM);
             // A period of -1 (Timeout.Infinite) means the callback does not repeat.
-            timer.Change(msUntil, -1);
+            mRestartTimer.Change(msUntil, -1);
         }
         /// <summary>
         /// 动作函数
@@ -393,13 +395,14 @@ namespace ZalvoTec.FormUI
 
             // The background image also acts as the enabled state: the click handlers compare
             // against these exact resources to decide whether to ignore a click.
-            if (run == 1 || GlobalInfo.GetInstance().KpfwStarted)
+            // run 1: started; run 0: as KpfwStarted says; run 2: starting or stopping, both disabled.
+            if (run == 1 || run == 0 && GlobalInfo.GetInstance().KpfwStarted)
             {
                 //开启中
                 this.btn_open_kpfw.BackgroundImage = Properties.Resources.btn_open_disabled;
                 this.btn_stop_kpfw.BackgroundImage = Properties.Resources.btn_stop_enabled;
             }
-            else if (run == 0 || !GlobalInfo.GetInstance().KpfwStarted)
+            else if (run == 0)
             {
                 //已停止
                 this.btn_open_kpfw.BackgroundImage = Properties.Resources.btn_open_enabled;

@@ -62,8 +62,10 @@ namespace ZalvoTec.FormUI
             if (mode == TIPS_BOX)
             {
 
-                // Only the tips box closes itself; the other modes wait for a button.
-                new Thread(() =>
+                // Only the tips box closes itself; the other modes wait for a button. The
+                // countdown starts once the box is shown and hands every change of the box to the
+                // thread that shows it; it ends without closing when a button closed the box first.
+                Thread countdown = new Thread(() =>
                 {
                     // WmputTime is a count of seconds; zero or less skips the countdown and closes
                     // at once.
@@ -71,26 +73,45 @@ namespace ZalvoTec.FormUI
                     LogHelper.Logger($"窗体自动关闭时间 {TipsShutDownTime}");
                     // Keeps the designer suffix so each tick shows the seconds left ahead of it.
                     string cda = lab_cd.Text;
-                    while (TipsShutDownTime > 0)
+                    try
                     {
-                        lab_cd.Visible = true;
-                        lab_cd.Text = TipsShutDownTime + cda;
-                        Thread.Sleep(1000);
-                        TipsShutDownTime--;
+                        while (TipsShutDownTime > 0 && Visible)
+                        {
+                            int left = TipsShutDownTime;
+                            BeginInvoke((MethodInvoker)delegate
+                            {
+                                lab_cd.Visible = true;
+                                lab_cd.Text = left + cda;
+                            });
+                            Thread.Sleep(1000);
+                            TipsShutDownTime--;
+                        }
+                        BeginInvoke((MethodInvoker)delegate
+                        {
+                            if (!Visible)
+                            {
+                                return;
+                            }
+                            // Disabled before closing so a click during the close cannot set a
+                            // different result.
+                            btn_confirm.Enabled = false;
+                            btn_cancel.Enabled = false;
+                            // Shares its lock with both button handlers, so only one of them sets
+                            // DialogResult and closes at a time.
+                            lock ("close_dialog")
+                            {
+                                LogHelper.Logger("窗体自动关闭 DialogResult.Yes");
+                                DialogResult = DialogResult.Yes;
+                                this.Close();
+                            }
+                        });
                     }
-                    // Disabled before closing so a click during the close cannot set a different
-                    // result.
-                    btn_confirm.Enabled = false;
-                    btn_cancel.Enabled = false;
-                    // Shares its lock with both button handlers, so only one of them sets
-                    // DialogResult and closes at a time.
-                    lock ("close_dialog")
+                    catch (InvalidOperationException)
                     {
-                        LogHelper.Logger("窗体自动关闭 DialogResult.Yes");
-                        DialogResult = DialogResult.Yes;
-                        this.Close();
+                        // 窗体已关闭，不再倒计时
                     }
-                }).Start();
+                });
+                Shown += (s, e) => countdown.Start();
             }
         }
         /// <summary>

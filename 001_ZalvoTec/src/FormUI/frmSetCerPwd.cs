@@ -87,28 +87,29 @@ namespace ZalvoTec.FormUI
         }
 
         /// <summary>
-        /// Enabled follows the pointer: the box is disabled whenever the cursor leaves its client
-        /// area and stays enabled while the cursor is still inside it.
+        /// Editing follows the pointer: the box turns read-only whenever the cursor leaves its
+        /// client area and stays editable while the cursor is still inside it. It stays enabled,
+        /// so it still takes the click that makes it editable again.
         /// </summary>
         private void textbox_szkl_MouseLeave(object sender, EventArgs e)
         {
             if(this.textbox_szkl.ClientRectangle.Contains(this.textbox_szkl.PointToClient(Control.MousePosition)))
             {
-                this.textbox_szkl.Enabled = true;
+                this.textbox_szkl.EditState = true;
             }
             else
             {
-                this.textbox_szkl.Enabled = false;
+                this.textbox_szkl.EditState = false;
             }
         }
 
         /// <summary>
-        /// A click enables the box again, so the password can only be typed while the box has been
-        /// clicked or the pointer rests on it.
+        /// A click makes the box editable again, so the password can only be typed while the box
+        /// has been clicked or the pointer rests on it.
         /// </summary>
         private void textbox_szkl_Click(object sender, EventArgs e)
         {
-            this.textbox_szkl.Enabled = true;
+            this.textbox_szkl.EditState = true;
         }
     }
 }

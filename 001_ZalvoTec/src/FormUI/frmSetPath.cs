@@ -31,9 +31,8 @@ namespace ZalvoTec.FormUI
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            // Empty text shows the message and keeps the dialog open. Whitespace-only text passes
-            // this check, and path then holds an empty string.
-            if (string.IsNullOrEmpty(textbox_kp_path.TextValue))
+            // Empty or whitespace-only text shows the message and keeps the dialog open.
+            if (string.IsNullOrWhiteSpace(textbox_kp_path.TextValue))
             {
                 lab_message.Text =FGMESSAGE.FG_MSG_KPLJ_NULL;
                 return;

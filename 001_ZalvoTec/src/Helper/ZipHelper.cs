@@ -37,11 +37,13 @@ namespace ZalvoTec.Helper
         {
             using (ZipFile zip = ZipFile.Create(destZipName))
             {
+                // A non-empty password encrypts every entry; an empty one leaves them plain.
+                zip.Password = password;
                 zip.BeginUpdate();
                 foreach (String file in srcFiles)
                 {
                     // Entries are stored under the bare file name, so two sources with the same
-                    // name in different folders collide. The password argument is never used.
+                    // name in different folders collide.
                     zip.Add(file, Path.GetFileName(file));
                 }
                 zip.CommitUpdate();

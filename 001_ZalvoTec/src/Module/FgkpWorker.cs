@@ -252,8 +252,10 @@ namespace ZalvoTec.Module
                     starting = true;
                     try
                     {
-                        if (!GlobalInfo.GetInstance().IsExistKp)
+                        // A start that waited for another one finds the service already started.
+                        if (!GlobalInfo.GetInstance().IsExistKp || Started)
                         {
+                            starting = false;
                             return;
                         }
                         if (mparam.mSpInfo.mSplx == "1") // 税控盘模式加锁
@@ -529,13 +531,13 @@ namespace ZalvoTec.Module
         // 内部调用
         public void stop(WorkParam mparam = null, string message = "")
         {
+            // A stop during a start waits for the start to end, then stops what it started.
             if (starting)
             {
                 lock ("fg_run")
                 {
                 }
             }
-            else
             {
                 try
                 {

@@ -20,6 +20,8 @@ namespace ZalvoTec.Module
         private bool mIszspwdOK;
         private bool mIsptpwdOK;
         private bool mIssppwdOK;
+        // Whether ZfInputCollect holds the device lock, so InputZf_timer can release it after an exception.
+        private bool mIsZfLocked;
         private WorkParam mparam;
         private WorkParam mJxparam;
         private DataPlatParm mDataparam;
@@ -98,9 +100,9 @@ namespace ZalvoTec.Module
                 mparam.mSpInfo.mrjlj = ukeypath;
             }
             DbOperation.SavePath(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mrjlj);
-            // The sales password is checked only while mIssppwdOK is true. No path in this method
-            // turns the flag on unless it was already on.
-            if (mIssppwdOK)
+            // The sales password is checked until it has been found right once; each path below
+            // sets mIssppwdOK.
+            if (!mIssppwdOK)
             {
                 // The password check is skipped for device type "0", and also when no kp info is
                 // stored for this tax number and device.
@@ -252,6 +254,7 @@ namespace ZalvoTec.Module
                 {
                     LogHelper.Logger("进项模块......(加锁) 税控盘类型加锁");
                     ImportFunctions.OnEventLock();
+                    mIsZfLocked = true;
                 }
                 retval1 = ImportFunctions.fpdk_zhfw_taxinfo(
                 mparam.mSpInfo.mArea,
@@ -301,6 +304,7 @@ namespace ZalvoTec.Module
                     {
                         LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                         ImportFunctions.OnEventUnLock();
+                        mIsZfLocked = false;
                         Thread.Sleep(1000);
                     }
                 }
@@ -317,6 +321,7 @@ namespace ZalvoTec.Module
             {
                 LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                 ImportFunctions.OnEventUnLock();
+                mIsZfLocked = false;
             }
 
             return retval;
@@ -404,6 +409,13 @@ namespace ZalvoTec.Module
                     }
                     catch (Exception ex)
                     {
+                        // An exception inside ZfInputCollect skips its unlock, so the lock is released here.
+                        if (mIsZfLocked)
+                        {
+                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
+                            ImportFunctions.OnEventUnLock();
+                            mIsZfLocked = false;
+                        }
                         mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000010");
                         mparam.mTokenListener(mparam);
                         if (!ex.ToString().Contains("正在中止线程"))
@@ -582,12 +594,16 @@ namespace ZalvoTec.Module
                         // original value.
                         string issales = mparam.mResult.type;
                         string processname = DeviceMonitor.KprjProcessName(mparam.mSpInfo.mSplx);
+                        // Whether this pass holds the device lock, so that an exception releases it
+                        // only then.
+                        bool locked = false;
                         try
                         {
                             // Takes the shared device lock for the whole collection pass. The
                             // incoming-invoice threads take and release the same lock, so the two
                             // kinds of collection do not use the device at the same time.
                             ImportFunctions.OnEventLock();
+                            locked = true;
                             StringBuilder detail = new StringBuilder(1024);
                             mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_COLLECTING, string.Empty, "F3000001");
                             mparam.mSalesListener(mparam);
@@ -696,6 +712,7 @@ namespace ZalvoTec.Module
                             // whether or not the invoicing software was closed and whether or not
                             // registration succeeded.
                             ImportFunctions.OnEventUnLock();
+                            locked = false;
                             mIsFirstXXCJ = false;
                             // Each pass sleeps SalesTime minutes, so a SalesTime of 5 waits 300000
                             // ms. The lock on "xx" is held for the whole sleep, so any other
@@ -706,10 +723,13 @@ namespace ZalvoTec.Module
                         {
                             // Exceptions whose text contains the localized "thread is being
                             // aborted" message come from Sales_Kill aborting this thread. They are
-                            // not logged, and the unlock below is skipped for them.
+                            // not logged. The lock is released whenever the pass still holds it.
                             if (!ex.ToString().Contains("正在中止线程"))
                             {
                                 LogHelper.Logger("销项模块......(异常) " + ex);
+                            }
+                            if (locked)
+                            {
                                 ImportFunctions.OnEventUnLock();
                             }
                         }
@@ -743,19 +763,28 @@ namespace ZalvoTec.Module
             {
                 lock ("token")
                 {
+                    // Whether this pass holds the device lock, so each way out of it releases the
+                    // lock once.
+                    bool locked = false;
                     try
                     {
                         #region 全量采集
                         // Device type "1" holds the device lock for the token upload and releases
-                        // it before sleeping.
+                        // it before sleeping, before a retry and before the task ends.
                         if (mparam.mSpInfo.mSplx == "1")
                         {
                             LogHelper.Logger("进项模块......(加锁) 税控盘类型加锁");
                             ImportFunctions.OnEventLock();
+                            locked = true;
                         }
                         #endregion
                         string result = string.Empty;
                         int retval = Check_Token_Params(ref mparam);
+                        if (retval < 0 && locked)
+                        {
+                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
+                            ImportFunctions.OnEventUnLock();
+                        }
                         if (retval == -2)
                             break;
                         else if (retval == -1)//重新检测
@@ -775,11 +804,16 @@ namespace ZalvoTec.Module
                         else
                         {
                             // A result of -9911 is reported as a platform password failure. The
-                            // loop then continues at once, without the unlock below or the sleep.
+                            // loop then releases the lock and continues at once, without the sleep.
                             if (ret == -9911)
                             {
                                 mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, "F2000002");
                                 mparam.mTokenListener(mparam);
+                                if (locked)
+                                {
+                                    LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
+                                    ImportFunctions.OnEventUnLock();
+                                }
                                 continue;
                             }
                             LogHelper.Logger("进项模块......(校验) 上传进项TOKEN失败：" + result);
@@ -794,6 +828,7 @@ namespace ZalvoTec.Module
                         {
                             LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                             ImportFunctions.OnEventUnLock();
+                            locked = false;
                         }
                         #endregion
                         mparam.mResult.Copy("9999", string.Empty, string.Empty, ret == 0 || ret == 1 ? "F3000009" : "F3000010");
@@ -803,15 +838,15 @@ namespace ZalvoTec.Module
                     }
                     catch (Exception ex)
                     {
-                        // Type "1" unlocks here only for errors that are not aborts. An abort
-                        // during the locked section leaves the lock taken.
+                        // The lock is released whenever the pass still holds it, an abort
+                        // included; aborts are not logged.
+                        if (locked)
+                        {
+                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
+                            ImportFunctions.OnEventUnLock();
+                        }
                         if (!ex.ToString().Contains("正在中止线程"))
                         {
-                            if (mparam.mSpInfo.mSplx == "1")
-                            {
-                                LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
-                                ImportFunctions.OnEventUnLock();
-                            }
                             LogHelper.Logger("进项模块......(异常) " + ex);
                         }
                         continue;
