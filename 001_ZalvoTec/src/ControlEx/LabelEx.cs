@@ -36,11 +36,12 @@ namespace ZalvoTec.ControlEx
             {
                 xAnchor = 0;
             }
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
             for (int i = 0; i < title.Length; i++)
             {
                 // Characters are always drawn at y = 0, so vertical alignment settings are
                 // ignored.
-                e.Graphics.DrawString(title[i].ToString(), this.Font, new SolidBrush(this.ForeColor), xAnchor, 0);
+                e.Graphics.DrawString(title[i].ToString(), this.Font, brush, xAnchor, 0);
                 System.Drawing.SizeF strSizeF = e.Graphics.MeasureString(title[i].ToString(), this.Font);
                 xAnchor += strSizeF.Width + wordDistance;  //固定间隔  
             }

@@ -177,13 +177,13 @@ namespace ZalvoTec.FormUI
                 UpdateSpztIcon(true, spinfo != null ? spinfo.mOnLine : false);
                 //隐藏开票服务
                 UpdateKpfwBtns(false);
-                // This branch does not call ComputePosition, so the icons keep the positions they
-                // had before.
                 UpdateKpfwIcon(false);
                 //隐藏销项采集
                 UpdateXxcjIcon(false);
                 //显示进项采集
                 UpdateJxcjIcon(true);
+
+                ComputePosition();
             }
             else if (GlobalInfo.GetInstance().mGysInfo.containXX == "1")
             {
