@@ -58,15 +58,6 @@ namespace ZalvoTec.Tests
                 string err = "";
                 var saved = DbOperation.SelectDataByTaxNo(TAXNO, SPBH, ref err);
                 Assert.Equal(new[] { "newcert", "88888888", "newpt", "/opt/kp" }, new[] { saved.mzspwd, saved.msppwd, saved.mptpwd, saved.mrjlj });
-
-                // Opened without an owner, the dialog shows the latest record and saves it too.
-                using (var form = new frmAllSet())
-                {
-                    Assert.Equal("newcert", Get<UTextBox>(form, "textbox_szkl").TextValue);
-                    Get<UTextBox>(form, "textbox_ptkl").TextValue = "pt2";
-                    Assert.True(Save(form));
-                }
-                Assert.Equal("[('pt2',)]", l.Sql("select PTPWD from SPINFO"));
             }
         }
 

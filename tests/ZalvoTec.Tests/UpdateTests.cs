@@ -65,6 +65,10 @@ namespace ZalvoTec.Tests
                 reopened.DeleteConfigKey("LogCount");
                 Assert.Equal("", reopened["LogCount"]);
                 Assert.Equal("invoice.service.example", reopened["EWMKPDomain"]);
+                File.WriteAllText(Path.Combine(dir, "bare.xml"), "<Config />");
+                var bare = ConfigHelper.LoadOrCreateFile(Path.Combine(dir, "bare.xml"));
+                bare["OpenLog"] = "1";
+                Assert.Equal("1", bare["OpenLog"]);
 
                 FileHelper.WriteFile(Path.Combine(dir, "ReadMe"), "版本升级内容 V1.0.1");
                 Assert.Equal("版本升级内容 V1.0.1", FileHelper.ReadFile(Path.Combine(dir, "ReadMe")));
