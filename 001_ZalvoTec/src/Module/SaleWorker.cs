@@ -763,8 +763,8 @@ namespace ZalvoTec.Module
             {
                 lock ("token")
                 {
-                    // Whether this pass holds the device lock, so each way out of it releases the
-                    // lock once.
+                    // Whether this pass holds the device lock; the finally below releases it on
+                    // every way out of the pass that does not release it first.
                     bool locked = false;
                     try
                     {
@@ -780,11 +780,6 @@ namespace ZalvoTec.Module
                         #endregion
                         string result = string.Empty;
                         int retval = Check_Token_Params(ref mparam);
-                        if (retval < 0 && locked)
-                        {
-                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
-                            ImportFunctions.OnEventUnLock();
-                        }
                         if (retval == -2)
                             break;
                         else if (retval == -1)//重新检测
@@ -809,11 +804,6 @@ namespace ZalvoTec.Module
                             {
                                 mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, "F2000002");
                                 mparam.mTokenListener(mparam);
-                                if (locked)
-                                {
-                                    LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
-                                    ImportFunctions.OnEventUnLock();
-                                }
                                 continue;
                             }
                             LogHelper.Logger("进项模块......(校验) 上传进项TOKEN失败：" + result);
@@ -838,18 +828,21 @@ namespace ZalvoTec.Module
                     }
                     catch (Exception ex)
                     {
-                        // The lock is released whenever the pass still holds it, an abort
-                        // included; aborts are not logged.
-                        if (locked)
-                        {
-                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
-                            ImportFunctions.OnEventUnLock();
-                        }
+                        // Aborts are not logged.
                         if (!ex.ToString().Contains("正在中止线程"))
                         {
                             LogHelper.Logger("进项模块......(异常) " + ex);
                         }
                         continue;
+                    }
+                    finally
+                    {
+                        // A retry, the end of the task, an error or an abort gives the lock back.
+                        if (locked)
+                        {
+                            LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
+                            ImportFunctions.OnEventUnLock();
+                        }
                     }
                 }
             }
