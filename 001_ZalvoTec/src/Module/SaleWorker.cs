@@ -336,7 +336,7 @@ namespace ZalvoTec.Module
             StringBuilder result = new StringBuilder(1024);
 
             WorkParam mparam = args as WorkParam;
-            ImportFunctions.CallBack mCallback = new ImportFunctions.CallBack(HandsInputCallback);
+            ImportFunctions.CallBack mCallback = new ImportFunctions.CallBack(parm => HandsInputCallback(parm, mparam));
             // The thread exits early unless incoming collection through the comprehensive service
             // is enabled and nothing was collected today. A manual request of type "F3000007"
             // bypasses both tests.
@@ -872,7 +872,7 @@ namespace ZalvoTec.Module
             mparam.mSalesListener(mparam);
             return 0;
         }
-        private int HandsInputCallback(string parm)
+        private int HandsInputCallback(string parm, WorkParam mparam)
         {
             string key = JsonHepler.getJsonValue(parm, "key");
             if (key == "EXCEPTION")
@@ -881,7 +881,7 @@ namespace ZalvoTec.Module
                 mInputCollectState = false;
                 // An EXCEPTION message marks the run as incomplete, so the collect date is not
                 // saved.
-                mDataparam.ErrorUpload("InputZf", errmsg, this.mparam.mSpInfo);
+                mDataparam.ErrorUpload("InputZf", errmsg, mparam.mSpInfo);
 
             }
             else if (this.mJxparam.mResult.type == "F3000007" || this.mJxparam.mResult.type == "F3000011")//手动采集
