@@ -35,23 +35,31 @@ namespace RalnoNix.HELPER
         {
             int isHide = 0;
             // A read-only flag is cleared before opening and the attributes are set back
-            // afterwards; if the read throws, the flag stays cleared.
+            // afterwards, also when the read throws.
             FileAttributes attributes = File.GetAttributes(fileName);
             if (attributes.ToString().IndexOf("ReadOnly") != -1)
             {
                 File.SetAttributes(@fileName, FileAttributes.Normal);
                 isHide = 1;
             }
-            // FileMode.Open without FileAccess asks for read-write access, so a read-only file
-            // would fail to open without the attribute change above.
-            FileStream fsRead = new FileStream(@fileName, FileMode.Open);
-            byte[] bts = new byte[fsRead.Length];
-            fsRead.Read(bts, 0, bts.Length);
-            fsRead.Close();
-            if (isHide == 1)
+            byte[] bts;
+            try
             {
-                File.SetAttributes(@fileName, attributes);
-                isHide = 0;
+                // FileMode.Open without FileAccess asks for read-write access, so a read-only file
+                // would fail to open without the attribute change above.
+                using (FileStream fsRead = new FileStream(@fileName, FileMode.Open))
+                {
+                    bts = new byte[fsRead.Length];
+                    fsRead.Read(bts, 0, bts.Length);
+                }
+            }
+            finally
+            {
+                if (isHide == 1)
+                {
+                    File.SetAttributes(@fileName, attributes);
+                    isHide = 0;
+                }
             }
             // Decodes UTF-8, as WriteFile writes it, without its byte-order mark.
             return Encoding.UTF8.GetString(bts).TrimStart('\uFEFF');
@@ -62,17 +70,18 @@ namespace RalnoNix.HELPER
             List<string> list = new List<string>();
             try
             {
-                FileStream fsRead = new FileStream(@fileName, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fsRead, Encoding.Default);
-                fsRead.Seek(0, SeekOrigin.Begin);
-                string line = sr.ReadLine();
-                // Empty lines are returned too; reading stops at the end of the file.
-                while (line != null)
+                using (FileStream fsRead = new FileStream(@fileName, FileMode.Open, FileAccess.Read))
                 {
-                    list.Add(line);
-                    line = sr.ReadLine();
+                    StreamReader sr = new StreamReader(fsRead, Encoding.Default);
+                    fsRead.Seek(0, SeekOrigin.Begin);
+                    string line = sr.ReadLine();
+                    // Empty lines are returned too; reading stops at the end of the file.
+                    while (line != null)
+                    {
+                        list.Add(line);
+                        line = sr.ReadLine();
+                    }
                 }
-                fsRead.Close();
             }
             catch (Exception ex)
             {
