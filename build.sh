@@ -22,17 +22,17 @@ gcc -shared -fPIC -O2 -o "$DIST/core/sxb/invoice/LibBus.so" stubs/native/LibBus.
 gcc -shared -fPIC -O2 -o "$DIST/core/sxb/token/JX_SDK.so" stubs/native/JX_SDK.c stubs/native/getCert.c -lsqlite3
 
 # managed parts
-cp 004_MainExecute/bin/Release/MainExecute.exe* "$DIST/"
-if [ -e 001_ZalvoTec/bin/Release/B-BelreVo.exe ]; then
-  cp 001_ZalvoTec/bin/Release/*.dll 001_ZalvoTec/bin/Release/B-BelreVo.exe* "$DIST/bin/"
+cp MainExecute/bin/Release/MainExecute.exe* "$DIST/"
+if [ -e ZalvoTec/bin/Release/B-BelreVo.exe ]; then
+  cp ZalvoTec/bin/Release/*.dll ZalvoTec/bin/Release/B-BelreVo.exe* "$DIST/bin/"
 fi
 
 # settings and database: shipped with the main code; an existing layout keeps its own
 for f in config/config.xml config/gysInfo.xml config/gys version; do
-  [ -e "$DIST/$f" ] || cp "001_ZalvoTec/$f" "$DIST/$f"
+  [ -e "$DIST/$f" ] || cp "ZalvoTec/$f" "$DIST/$f"
 done
 [ -e "$DIST/fg4600.dll" ] || python3 -c "import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())" \
-  "$DIST/fg4600.dll" 001_ZalvoTec/config/fg4600.sql
+  "$DIST/fg4600.dll" ZalvoTec/config/fg4600.sql
 
 if [ "${1:-}" = test ]; then
   # The runner is put beside the tests, so the program's code that reads ..\config relative to

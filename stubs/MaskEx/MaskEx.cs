@@ -1,5 +1,5 @@
 // Stand-in for the outside control library MaskEx.dll, which no registry serves.
-// Written from its callers (001 FormUI/frmMain.cs ShowMask/HideMask): only the members they use.
+// Written from its callers (ZalvoTec/FormUI/frmMain.cs ShowMask/HideMask): only the members they use.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for the outside library SevenZipSharp (namespace SevenZip), which no registry serves.
-// Written from its callers (001 Helper/ZipHelper.cs, 002 DxUpdate/DxUpdateCtl.cs): only the members
+// Written from its callers (ZalvoTec/Helper/ZipHelper.cs, RalnoNix/DxUpdate/DxUpdateCtl.cs): only the members
 // they use. The work is done by the 7z command (Debian package p7zip-full) run as a child process; its
 // arguments are quoted for Mono's Unix argument splitting.
 using System;

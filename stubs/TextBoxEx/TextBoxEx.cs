@@ -1,5 +1,5 @@
 // Stand-in for the outside control library TextBoxEx.dll, which no registry serves.
-// Written from its callers (003 UpdFont, 001's forms): only the members they use.
+// Written from its callers (SetTextBox's UpdFont, ZalvoTec's forms): only the members they use.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -31,7 +31,7 @@ namespace ZalvoTec.Tests
             File.Delete(this["ReadMe"]);
             File.Delete(Path.Combine(Root, "fg4600.dll"));
             Run("python3", "-c \"import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())\" fg4600.dll "
-                + Path.Combine(Dist, "../001_ZalvoTec/config/fg4600.sql"), Root);
+                + Path.Combine(Dist, "../ZalvoTec/config/fg4600.sql"), Root);
             File.WriteAllText(this["version"], "1.0.0");
             SetConfig("UpdateServer", "ftp://127.0.0.1:1");
             Home = Path.Combine(Root, "home");

@@ -11,8 +11,8 @@ namespace ZalvoTec.Properties
     /// </summary>
     internal class Resources
     {
-        // 清单名由 RootNamespace + 目录得出（src\Properties\Resources.resx）
-        private static readonly ResourceManager resourceMan = new ResourceManager("ZalvoTec.src.Properties.Resources", typeof(Resources).Assembly);
+        // 清单名由 RootNamespace + 目录得出（Properties\Resources.resx）
+        private static readonly ResourceManager resourceMan = new ResourceManager("ZalvoTec.Properties.Resources", typeof(Resources).Assembly);
         private static readonly Dictionary<string, Bitmap> mImages = new Dictionary<string, Bitmap>();
 
         private static Bitmap Get(string name)
