@@ -40,7 +40,7 @@ namespace ZalvoTec.BusinessModule
             {
                 // The software version is looked up only for device type "0". Other types keep
                 // whatever mrjbb the caller passed in.
-                if (spInfo.mSplx == "0")//金税盘服务
+                if (spInfo.mSplx == SKDEV.DV_JSP)//金税盘服务
                 {                   
                     KpVersionHelper.GetVersion3(spInfo.mTaxno,spInfo.mFjh);
                     spInfo.mrjbb = KpVersionHelper.version;

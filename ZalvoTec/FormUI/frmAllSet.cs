@@ -81,21 +81,21 @@ namespace ZalvoTec.FormUI
                     // Each device type sets the password label text and the red asterisk (label7);
                     // the X positions keep the label ending just before the text box at X 113. Any
                     // other type keeps the designer layout.
-                    if (spinfo.mSplx == "0" || string.IsNullOrEmpty(spinfo.mSplx))
+                    if (spinfo.mSplx == SKDEV.DV_JSP || string.IsNullOrEmpty(spinfo.mSplx))
                     {
                         lab_spkl.Text = "税盘密码：";
                         lab_spkl.Location = new Point(36, 223);
                         label7.Visible = false;
                         label7.Location = new Point(23, 223);
                     }
-                    else if (spinfo.mSplx == "1")
+                    else if (spinfo.mSplx == SKDEV.DV_SKP)
                     {
                         lab_spkl.Text = "税控盘密码：";
                         lab_spkl.Location = new Point(23, 223);
                         label7.Visible = true;
                         label7.Location = new Point(10, 223);
                     }
-                    else if (spinfo.mSplx == "2")
+                    else if (spinfo.mSplx == SKDEV.DV_UKEY)
                     {
                         lab_spkl.Text = "设备口令：";
                         lab_spkl.Location = new Point(36, 223);
@@ -142,21 +142,21 @@ namespace ZalvoTec.FormUI
                     pic_spkl.Enabled = true;
                     pic_zskl.Enabled = true;
                     pic_kp_path.Enabled = true;
-                    if (spinfo.mSplx == "0" || string.IsNullOrEmpty(spinfo.mSplx))
+                    if (spinfo.mSplx == SKDEV.DV_JSP || string.IsNullOrEmpty(spinfo.mSplx))
                     {
                         lab_spkl.Text = "税盘密码：";
                         lab_spkl.Location = new Point(36, 223);
                         label7.Visible = false;
                         label7.Location = new Point(23, 223);
                     }
-                    else if (spinfo.mSplx == "1")
+                    else if (spinfo.mSplx == SKDEV.DV_SKP)
                     {
                         lab_spkl.Text = "税控盘密码：";
                         lab_spkl.Location = new Point(23, 223);
                         label7.Visible = true;
                         label7.Location = new Point(10, 223);
                     }
-                    else if (spinfo.mSplx == "2")
+                    else if (spinfo.mSplx == SKDEV.DV_UKEY)
                     {
                         lab_spkl.Text = "设备口令：";
                         lab_spkl.Location = new Point(36, 223);
@@ -188,7 +188,7 @@ namespace ZalvoTec.FormUI
                 Point locSave = btn_save.Location;
                 Point locCancel = btn_cancel.Location;
 
-                if (GlobalInfo.GetInstance().mGysInfo.containXX != "1")
+                if (GlobalInfo.GetInstance().mGysInfo.containXX != Constants.CONTAINS_XX)
                 {
                     group_xxpz.Hide();
                     // Each hidden group shrinks the form by its height plus 25 and lifts both
@@ -199,7 +199,7 @@ namespace ZalvoTec.FormUI
                     locCancel.Y = locCancel.Y - group_xxpz.Height - 20;
                 }
 
-                if (GlobalInfo.GetInstance().mGysInfo.containJX != "1")
+                if (GlobalInfo.GetInstance().mGysInfo.containJX != Constants.CONTAINS_JX)
                 {
                     group_jxpz.Hide();
                     Height = Height - group_jxpz.Height - 25;
@@ -244,7 +244,7 @@ namespace ZalvoTec.FormUI
             // The device password is required unless the device type is "0" or empty, as LoadData
             // treats them, or no record was read; the certificate password is always required.
             // The platform password and the path are saved as they are, even when empty.
-            if (!string.IsNullOrEmpty(spinfo?.mSplx) && spinfo.mSplx != "0" && string.IsNullOrEmpty(textbox_spkl.TextValue))
+            if (!string.IsNullOrEmpty(spinfo?.mSplx) && spinfo.mSplx != SKDEV.DV_JSP && string.IsNullOrEmpty(textbox_spkl.TextValue))
             {
                 MessageBoxEx.Show(DeviceMonitor.ReadSpmmName(spinfo.mSplx) + "不能为空", 10);
                 return;

@@ -154,7 +154,7 @@ namespace ZalvoTec.FormUI
             // containJX and containXX select which modules are shown and only count as set when
             // they equal "1". The invoicing-service controls appear only when neither is set and
             // IsExistKp is true.
-            if (GlobalInfo.GetInstance().mGysInfo.containJX == "1" && GlobalInfo.GetInstance().mGysInfo.containXX == "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containJX == Constants.CONTAINS_JX && GlobalInfo.GetInstance().mGysInfo.containXX == Constants.CONTAINS_XX)
             {
                 // With no SpInfo yet, as at startup, the tax device is shown as not connected.
                 UpdateSpztIcon(true, spinfo != null ? spinfo.mOnLine : false);
@@ -171,7 +171,7 @@ namespace ZalvoTec.FormUI
                 ComputePosition();
             }
             #region
-            else if (GlobalInfo.GetInstance().mGysInfo.containJX == "1")
+            else if (GlobalInfo.GetInstance().mGysInfo.containJX == Constants.CONTAINS_JX)
             {
                 //显示税盘信息
                 UpdateSpztIcon(true, spinfo != null ? spinfo.mOnLine : false);
@@ -185,7 +185,7 @@ namespace ZalvoTec.FormUI
 
                 ComputePosition();
             }
-            else if (GlobalInfo.GetInstance().mGysInfo.containXX == "1")
+            else if (GlobalInfo.GetInstance().mGysInfo.containXX == Constants.CONTAINS_XX)
             {
                 //显示税盘信息
                 UpdateSpztIcon(true, spinfo != null ? spinfo.mOnLine : false);
@@ -595,73 +595,73 @@ namespace ZalvoTec.FormUI
             if (uiType == "") return "未知操作";
             #region
             //F状态严禁更改
-            if (uiType == "F0000000") return "空闲无操作";
+            if (uiType == UIEvent.EVENT_IDLE) return "空闲无操作";
 
-            if (uiType == "F0000001") return "";
+            if (uiType == UIEvent.EVENT_SHOW_ZHEZ) return "";
 
-            if (uiType == "F0000002") return "";
+            if (uiType == UIEvent.EVENT_HIDE_ZHEZ) return "";
 
-            if (uiType == "F0000003") return "更新页面";
+            if (uiType == UIEvent.EVENT_SHOW_FORM) return "更新页面";
 
-            if (uiType == "F0000004") return "有开票权限，展示启动按钮";
+            if (uiType == UIEvent.EVENT_SHOW_KPBT) return "有开票权限，展示启动按钮";
 
-            if (uiType == "F0000005") return "无开票权限，隐藏启动按钮";
+            if (uiType == UIEvent.EVENT_HIDE_KPBT) return "无开票权限，隐藏启动按钮";
 
-            if (uiType == "F1000001") return "检测插入税盘，税盘已连接";
+            if (uiType == UIEvent.EVENT_LINK_DISK) return "检测插入税盘，税盘已连接";
 
-            if (uiType == "F1000002") return "检测无税盘，读缓存";
+            if (uiType == UIEvent.EVENT_READ_DISK) return "检测无税盘，读缓存";
 
-            if (uiType == "F1000003") return "检测无税盘，无缓存";
+            if (uiType == UIEvent.EVENT_NULL_DISK) return "检测无税盘，无缓存";
 
-            if (uiType == "F1000004") return "检测拔出税盘，税盘未连接";
+            if (uiType == UIEvent.EVENT_PULL_DISK) return "检测拔出税盘，税盘未连接";
 
-            if (uiType == "F2000001") return "开票软件路径弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_XZLJ) return "开票软件路径弹窗";
 
-            if (uiType == "F2000002") return "设置平台口令弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_PTKL) return "设置平台口令弹窗";
 
-            if (uiType == "F2000003") return "设置税盘密码弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_SPKL) return "设置税盘密码弹窗";
 
-            if (uiType == "F2000004") return "设置证书口令弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_ZSKL) return "设置证书口令弹窗";
 
-            if (uiType == "F2000005") return "软件升级提示弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_RJSJ) return "软件升级提示弹窗";
 
-            if (uiType == "F2000006") return "京东付费提示弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_JDFF) return "京东付费提示弹窗";
 
-            if (uiType == "F2000007") return "安装发票助手弹窗";
+            if (uiType == UIEvent.EVENT_SHOW_FPZS) return "安装发票助手弹窗";
 
-            if (uiType == "F2000008") return "提示关闭开票软件弹窗";
+            if (uiType == UIEvent.EVENT_STOP_KPRJ) return "提示关闭开票软件弹窗";
 
-            if (uiType == "F2000009") return "采集提示关闭开票软件弹窗";
+            if (uiType == UIEvent.EVENT_STOP_CJ_KPRJ) return "采集提示关闭开票软件弹窗";
 
-            if (uiType == "F2000010") return "弹窗提示";
+            if (uiType == UIEvent.EVENT_POP_TIPS) return "弹窗提示";
 
-            if (uiType == "F3000001") return "销项发票正在采集";
+            if (uiType == UIEvent.EVENT_SHOW_ZZCJ) return "销项发票正在采集";
 
-            if (uiType == "F3000002") return "销项发票采集成功";
+            if (uiType == UIEvent.EVENT_SHOW_CJCG) return "销项发票采集成功";
 
-            if (uiType == "F3000003") return "销项发票采集失败";
+            if (uiType == UIEvent.EVENT_SHOW_CJSB) return "销项发票采集失败";
 
-            if (uiType == "F3000004") return "税盘密码错误，销项发票采集失败";
+            if (uiType == UIEvent.EVENT_SHOW_KLCW) return "税盘密码错误，销项发票采集失败";
 
-            if (uiType == "F3000005") return "销项发票手动采集";
+            if (uiType == UIEvent.EVENT_HAND_XXCJ) return "销项发票手动采集";
 
-            if (uiType == "F3000006") return "销项发票采集进度";
+            if (uiType == UIEvent.EVENT_SHOW_XXCJJD) return "销项发票采集进度";
 
-            if (uiType == "F3000007") return "进项发票手动采集";
+            if (uiType == UIEvent.EVENT_HAND_JXCJ) return "进项发票手动采集";
 
-            if (uiType == "F3000008") return "进项项发票正在采集";
+            if (uiType == UIEvent.EVENT_SHOW_JX_ZZCJ) return "进项项发票正在采集";
 
-            if (uiType == "F3000009") return "进项发票采集成功";
+            if (uiType == UIEvent.EVENT_SHOW_JX_CJCG) return "进项发票采集成功";
 
-            if (uiType == "F3000010") return "进项发票采集失败";
+            if (uiType == UIEvent.EVENT_SHOW_JX_CJSB) return "进项发票采集失败";
 
-            if (uiType == "F3000011") return "进项发票采集进度";
+            if (uiType == UIEvent.EVENT_SHOW_JXCJJD) return "进项发票采集进度";
 
-            if (uiType == "F4000001") return "开票服务已启动";
+            if (uiType == UIEvent.EVENT_OPEN_KPFW) return "开票服务已启动";
 
-            if (uiType == "F4000002") return "开票服务已停止";
+            if (uiType == UIEvent.EVENT_STOP_KPFW) return "开票服务已停止";
 
-            if (uiType == "F4000003") return "开票服务正在启动/停止";
+            if (uiType == UIEvent.EVENT_ING_KPFW) return "开票服务正在启动/停止";
             #endregion
 
             return uiType;
@@ -690,19 +690,19 @@ namespace ZalvoTec.FormUI
                     WorkParam mResult = result as WorkParam;
 
                     //UI状态为空闲跳出
-                    if (mResult.mResult.type == "F0000000")
+                    if (mResult.mResult.type == UIEvent.EVENT_IDLE)
                     {
                         return 0;
                     }
                     //非解盘
-                    if (mResult.mResult.type != "F0000001" && mResult.mResult.type != "F0000002")
+                    if (mResult.mResult.type != UIEvent.EVENT_SHOW_ZHEZ && mResult.mResult.type != UIEvent.EVENT_HIDE_ZHEZ)
                     {
                         LogHelper.Logger($"窗口模块......(事件) " + UIEventExplain(mResult.mResult.type));
                     }
 
                     switch (mResult.mResult.type)
                     {
-                        case "F0000001":
+                        case UIEvent.EVENT_SHOW_ZHEZ:
                             // Invoke blocks the worker until the UI thread has applied the change,
                             // so the worker never runs ahead of what is on screen.
                             this.Invoke(new MethodInvoker(() =>
@@ -710,14 +710,14 @@ namespace ZalvoTec.FormUI
                                 ShowMask();
                             }));
                             break;
-                        case "F0000002":
+                        case UIEvent.EVENT_HIDE_ZHEZ:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 HideMask();
                             }));
                             break;
 
-                        case "F0000003":
+                        case UIEvent.EVENT_SHOW_FORM:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 InitUIComponent(mResult.mSpInfo);
@@ -725,7 +725,7 @@ namespace ZalvoTec.FormUI
                             // Returns before the reset at the end, so mResult keeps type F0000003.
                             return 0;
 
-                        case "F0000004":
+                        case UIEvent.EVENT_SHOW_KPBT:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 //税盘类型可能会变更
@@ -742,7 +742,7 @@ namespace ZalvoTec.FormUI
                             }));
                             break;
 
-                        case "F0000005":
+                        case UIEvent.EVENT_HIDE_KPBT:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateKpfwBtns(false);
@@ -752,7 +752,7 @@ namespace ZalvoTec.FormUI
                             }));
                             break;
                         #region
-                        case "F1000001":
+                        case UIEvent.EVENT_LINK_DISK:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateSpztIcon(true, mResult.mSpInfo.mOnLine);
@@ -760,9 +760,9 @@ namespace ZalvoTec.FormUI
                                 UpdateUILabels(mResult.mSpInfo);
                             }));
                             break;
-                        case "F1000002":
-                        case "F1000003":
-                        case "F1000004":
+                        case UIEvent.EVENT_READ_DISK:
+                        case UIEvent.EVENT_NULL_DISK:
+                        case UIEvent.EVENT_PULL_DISK:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateSpztIcon(true, mResult.mSpInfo.mOnLine);
@@ -778,7 +778,7 @@ namespace ZalvoTec.FormUI
                             }));
                             break;
                         #endregion
-                        case "F2000010":
+                        case UIEvent.EVENT_POP_TIPS:
                             // formCount counts open modal dialogs and goes back down whichever way
                             // the dialog closes. These dialogs run on the worker's STA thread, not
                             // the UI thread.
@@ -786,7 +786,7 @@ namespace ZalvoTec.FormUI
                             new frmMessageBox(frmMessageBox.TIPS_BOX, true, mResult.mResult.tips) { Icon = this.Icon }.ShowDialog();
                             GlobalInfo.GetInstance().formCount--;
                             return 0;
-                        case "F2000001":
+                        case UIEvent.EVENT_SHOW_XZLJ:
                             GlobalInfo.GetInstance().formCount++;
                             frmSetPath setPath = new frmSetPath("");
                             setPath.Icon = this.Icon;
@@ -806,7 +806,7 @@ namespace ZalvoTec.FormUI
                                 mResult.mSpInfo.mrjlj = "";
                             }
                             break;
-                        case "F2000002":
+                        case UIEvent.EVENT_SHOW_PTKL:
                             GlobalInfo.GetInstance().formCount++;
                             frmSetPtPwd ptPwd = new frmSetPtPwd(mResult.mResult.tips);
                             ptPwd.Icon = this.Icon;
@@ -829,7 +829,7 @@ namespace ZalvoTec.FormUI
                                 // tells them apart by this value.
                                 return 1;
                             }
-                        case "F2000003":
+                        case UIEvent.EVENT_SHOW_SPKL:
                             GlobalInfo.GetInstance().formCount++;
                             frmSetSpPwd spPwd = new frmSetSpPwd(mResult.mSpInfo, mResult.mResult.tips);
                             spPwd.Icon = this.Icon;
@@ -849,7 +849,7 @@ namespace ZalvoTec.FormUI
 
                                 return -1;
                             }
-                        case "F2000004":
+                        case UIEvent.EVENT_SHOW_ZSKL:
                             GlobalInfo.GetInstance().formCount++;
                             frmSetCerPwd cerPwd = new frmSetCerPwd(mResult.mSpInfo, mResult.mResult.tips);
                             // Unlike the other dialogs, this one is not given the main form's
@@ -870,7 +870,7 @@ namespace ZalvoTec.FormUI
 
                                 return -1;
                             }
-                        case "F2000005":
+                        case UIEvent.EVENT_SHOW_RJSJ:
                             GlobalInfo.GetInstance().formCount++;
                             // The upgrade dialog is a singleton, so it is shown only when it is
                             // not already open.
@@ -883,7 +883,7 @@ namespace ZalvoTec.FormUI
                             }
                             GlobalInfo.GetInstance().formCount--;
                             break;
-                        case "F2000006":
+                        case UIEvent.EVENT_SHOW_JDFF:
                             {
                                 // No formCount is kept around this dialog. Yes returns 0; any
                                 // other button returns -1.
@@ -894,7 +894,7 @@ namespace ZalvoTec.FormUI
                                 }
                                 return result1;
                             }
-                        case "F2000011":
+                        case UIEvent.EVENT_UPLOAD_LXFP:
                             {
                                 int result1 = -1;
                                 frmMessageBox frmMB = new frmMessageBox(frmMessageBox.TIPS_BOX, false, mResult.mResult.tips) { Icon = this.Icon };
@@ -904,10 +904,10 @@ namespace ZalvoTec.FormUI
                                 }
                                 return result1;
                             }
-                        case "F2000007":
+                        case UIEvent.EVENT_SHOW_FPZS:
                             new frmMessageBox(frmMessageBox.TIPS_BOX, true, mResult.mResult.tips) { Icon = this.Icon }.ShowDialog();
                             return 0;
-                        case "F2000008":
+                        case UIEvent.EVENT_STOP_KPRJ:
                             if (new frmMessageBox(frmMessageBox.TIPS_BOX, false, mResult.mResult.tips) { Icon = this.Icon }.ShowDialog() == DialogResult.Yes)
                             {
                                 LogHelper.Logger($"窗口模块......(操作) 关闭开票软件进程");
@@ -918,17 +918,17 @@ namespace ZalvoTec.FormUI
                                 LogHelper.Logger($"窗口模块......(操作) 取消关闭开票软件进程");
                                 return -1;
                             }
-                        case "F2000009":
+                        case UIEvent.EVENT_STOP_CJ_KPRJ:
                             // Acknowledged at once with no dialog.
                             return 0;
                         #region
-                        case "F3000001":
+                        case UIEvent.EVENT_SHOW_ZZCJ:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateXxcjIcon(true, 1);
                             }));
                             break;
-                        case "F3000002":
+                        case UIEvent.EVENT_SHOW_CJCG:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 if (frmCollectionWait.GetInstance().Visible)
@@ -938,7 +938,7 @@ namespace ZalvoTec.FormUI
                                 UpdateXxcjIcon(true, 2);
                             }));
                             break;
-                        case "F3000003":
+                        case UIEvent.EVENT_SHOW_CJSB:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 if (frmCollectionWait.GetInstance().Visible)
@@ -948,13 +948,13 @@ namespace ZalvoTec.FormUI
                                 UpdateXxcjIcon(true, 3);
                             }));
                             break;
-                        case "F3000008":
+                        case UIEvent.EVENT_SHOW_JX_ZZCJ:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateJxcjIcon(true, 1);
                             }));
                             break;
-                        case "F3000009":
+                        case UIEvent.EVENT_SHOW_JX_CJCG:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 if (frmCollectionWait.GetInstance().Visible)
@@ -964,7 +964,7 @@ namespace ZalvoTec.FormUI
                                 UpdateJxcjIcon(true, 2);
                             }));
                             break;
-                        case "F3000010":
+                        case UIEvent.EVENT_SHOW_JX_CJSB:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 if (frmCollectionWait.GetInstance().Visible)
@@ -974,7 +974,7 @@ namespace ZalvoTec.FormUI
                                 UpdateJxcjIcon(true, 3);
                             }));
                             break;
-                        case "F3000007":
+                        case UIEvent.EVENT_HAND_JXCJ:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 // rate is a percentage that may be fractional; its whole part is
@@ -988,7 +988,7 @@ namespace ZalvoTec.FormUI
                                 }
                             }));
                             break;
-                        case "F3000005":
+                        case UIEvent.EVENT_HAND_XXCJ:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 int xxRate = (int)mResult.mResult.rate;
@@ -998,7 +998,7 @@ namespace ZalvoTec.FormUI
                                 }
                             }));
                             break;
-                        case "F3000006":
+                        case UIEvent.EVENT_SHOW_XXCJJD:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 //打开采集弹窗和进度条
@@ -1015,7 +1015,7 @@ namespace ZalvoTec.FormUI
                             // Returns 0 early, so the reset of type below is skipped for this
                             // event.
                             return 0;
-                        case "F3000011":
+                        case UIEvent.EVENT_SHOW_JXCJJD:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 //打开采集弹窗和进度条
@@ -1029,14 +1029,14 @@ namespace ZalvoTec.FormUI
                             }));
                             return 0;
                         #endregion
-                        case "F4000001":
+                        case UIEvent.EVENT_OPEN_KPFW:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateKpfwIcon(true, true);
                                 UpdateKpfwBtns(true, 1);
                             }));
                             break;
-                        case "F4000002":
+                        case UIEvent.EVENT_STOP_KPFW:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateKpfwIcon(true, false);
@@ -1051,7 +1051,7 @@ namespace ZalvoTec.FormUI
                                     UpdateKpfwBtns(false, 2);
                             }));
                             break;
-                        case "F4000003":
+                        case UIEvent.EVENT_ING_KPFW:
                             this.Invoke(new MethodInvoker(() =>
                             {
                                 UpdateKpfwBtns(true, 2);
@@ -1063,8 +1063,8 @@ namespace ZalvoTec.FormUI
                     }
                     // Marks the shared result as consumed so the worker does not handle the same
                     // event twice.
-                    mResult.mResult.code = "9999";
-                    mResult.mResult.type = "F0000000";
+                    mResult.mResult.code = MSGEvent.MSG_HIDE;
+                    mResult.mResult.type = UIEvent.EVENT_IDLE;
                 }
             }
             catch (Exception ex)

@@ -30,7 +30,7 @@ namespace ZalvoTec.FormUI
         /// </summary>
         private void ChangePicTip(string type, string rjbb)
         {
-            if (type == "0")
+            if (type == SKDEV.DV_JSP)
             {
                 if (rjbb == "V2")
                 {
@@ -41,11 +41,11 @@ namespace ZalvoTec.FormUI
                     this.pic_tip.Image = Resources.kprj_hx_v3_zskl_pic;
                 }
             }
-            else if (type == "1")
+            else if (type == SKDEV.DV_SKP)
             {
                 this.pic_tip.Image = Resources.kprj_bw_zskl_pic;
             }
-            else if (type == "2")
+            else if (type == SKDEV.DV_UKEY)
             {
                 this.pic_tip.Image = Resources.kprj_ukey_zskl_pic;
             }

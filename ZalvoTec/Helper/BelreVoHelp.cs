@@ -17,7 +17,7 @@ namespace ZalvoTec.Helper
         public static bool IsContainCJModule()
         {
             GysInfo gys = GlobalInfo.GetInstance().mGysInfo;
-            return gys.containXX == "1" || gys.containJX == "1";
+            return gys.containXX == Constants.CONTAINS_XX || gys.containJX == Constants.CONTAINS_JX;
         }
 
         /// <summary>

@@ -94,16 +94,16 @@ namespace ZalvoTec.Module
             int result = 0;
             if (!mparam.mSpInfo.mOnLine)
             {
-                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_NO_DEVI, "F2000010");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_NO_DEVI, UIEvent.EVENT_POP_TIPS);
                 mparam.mFgkpListener(mparam);
                 return -2;
             }
-            if (GlobalInfo.GetInstance().mGysInfo.containJX != "1" && mparam.mSpInfo.mSksbCode != Constants.Y51_COM)
+            if (GlobalInfo.GetInstance().mGysInfo.containJX != Constants.CONTAINS_JX && mparam.mSpInfo.mSksbCode != Constants.Y51_COM)
             {
                 result = CheckHelper.CheckCertpassword(mparam.mSpInfo, ref msg); // 检查证书口令
                 if (result == CheckHelper.ZSKL_NULL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_NO_ZSKL, "F2000004");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_NO_ZSKL, UIEvent.EVENT_SHOW_ZSKL);
                     if (mparam.mFgkpListener(mparam) == 0)
                     {
                         DbOperation.SaveCertPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mzspwd, ref msg);
@@ -116,13 +116,13 @@ namespace ZalvoTec.Module
                 }
                 else if (result == CheckHelper.ZSKL_LOCK)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, "开票服务启动失败，" + msg, "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "开票服务启动失败，" + msg, UIEvent.EVENT_POP_TIPS);
                     mparam.mFgkpListener(mparam);
                     return -2;
                 }
                 else if (result == CheckHelper.ZSKL_FAIL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, "开票服务启动失败，" + msg, "F2000004");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "开票服务启动失败，" + msg, UIEvent.EVENT_SHOW_ZSKL);
                     if (mparam.mFgkpListener(mparam) == 0)
                     {
                         DbOperation.SaveCertPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mzspwd, ref msg);
@@ -135,13 +135,13 @@ namespace ZalvoTec.Module
                 }
                 DbOperation.SaveCertPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mzspwd, ref msg);
             }
-            if (mparam.mSpInfo.mSplx != "0") //UKey和税控盘有口令
+            if (mparam.mSpInfo.mSplx != SKDEV.DV_JSP) //UKey和税控盘有口令
             {
                 string splx = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx); // 金税盘Key盘口令
                 result = CheckHelper.CheckSppassword(mparam.mSpInfo, ref msg);
                 if (result == CheckHelper.SPKL_NULL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, string.Format(FGMESSAGE.FG_MSG_FGKP_NO_SPKL, splx, splx), "F2000003");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FGKP_NO_SPKL, splx, splx), UIEvent.EVENT_SHOW_SPKL);
                     if (mparam.mFgkpListener(mparam) == 0)
                     {
                         DbOperation.SaveSpPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.msppwd, ref msg);
@@ -155,13 +155,13 @@ namespace ZalvoTec.Module
                 }
                 else if (result == CheckHelper.SPKL_LOCK)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, "开票服务启动失败，" + msg, "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "开票服务启动失败，" + msg, UIEvent.EVENT_POP_TIPS);
                     mparam.mFgkpListener(mparam);
                     return -2;
                 }
                 else if (result == CheckHelper.SPKL_FAIL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, "开票服务启动失败，" + msg, "F2000003");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "开票服务启动失败，" + msg, UIEvent.EVENT_SHOW_SPKL);
                     if (mparam.mFgkpListener(mparam) == 0)
                     {
                         DbOperation.SaveSpPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.msppwd, ref msg);
@@ -195,7 +195,7 @@ namespace ZalvoTec.Module
                     {
                         message = string.Format(FGMESSAGE.FG_MSG_FGKP_INSTALL51, FGMESSAGE.FG_MSG_FGKP_51_LOWER_VERSION, GlobalInfo.GetInstance().mGysInfo.mProName);
                     }
-                    mparam.mResult.Copy("9999", string.Empty, message, "F2000007");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, message, UIEvent.EVENT_SHOW_FPZS);
                     mparam.mFgkpListener(mparam);
                     string exename = "51.upk";
                     List<string> mDownFileList = new List<string>() { exename };
@@ -213,23 +213,23 @@ namespace ZalvoTec.Module
                         // 查询确认
                         if (SoftCheckHelper.getAisino51Path() == "")
                         {
-                            mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_FAIL, "F2000010");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_FAIL, UIEvent.EVENT_POP_TIPS);
                             mparam.mFgkpListener(mparam);
                             return -1;
                         }
-                        mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_SUCESS, "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_SUCESS, UIEvent.EVENT_POP_TIPS);
                         mparam.mFgkpListener(mparam);
                     }
                     else
                     {
-                        mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_FAIL, "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_FAIL, UIEvent.EVENT_POP_TIPS);
                         mparam.mFgkpListener(mparam);
                         return -1;
                     }
                 }
                 else if (onHX51Check < 0)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_EXCEPTION, "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_INSTALL51_EXCEPTION, UIEvent.EVENT_POP_TIPS);
                     mparam.mFgkpListener(mparam);
                     return -1;
                 }
@@ -258,14 +258,14 @@ namespace ZalvoTec.Module
                             starting = false;
                             return;
                         }
-                        if (mparam.mSpInfo.mSplx == "1") // 税控盘模式加锁
+                        if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP) // 税控盘模式加锁
                         {
                             LogHelper.Logger("开票启动模块......(加锁) 税控盘类型加锁");
                             ImportFunctions.OnEventLock(); // 加锁
                         }
-                        mparam.mResult.Copy("9999", string.Empty, string.Empty, "F0000001");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_ZHEZ);
                         mparam.mFgkpListener(mparam);
-                        mparam.mResult.Copy("0000", FGMESSAGE.FG_MSG_KPFW_STARTING, string.Empty, "F4000003");
+                        mparam.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_KPFW_STARTING, string.Empty, UIEvent.EVENT_ING_KPFW);
                         mparam.mFgkpListener(mparam);
                         int result = 0;
                         bool retry;
@@ -282,7 +282,7 @@ namespace ZalvoTec.Module
                                 {
                                     if (CheckGysJd(ref mparam) != 0)
                                     {
-                                        mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                                         mparam.mFgkpListener(mparam);
                                         break;
                                     }
@@ -292,7 +292,7 @@ namespace ZalvoTec.Module
                                 result = CheckParameter(ref mparam);
                                 if (result == -2)
                                 {
-                                    mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                                     mparam.mFgkpListener(mparam);
                                     break;
                                 }
@@ -306,7 +306,7 @@ namespace ZalvoTec.Module
                                 result = Check51(ref mparam);
                                 if (result < 0)
                                 {
-                                    mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                                     mparam.mFgkpListener(mparam);
                                     break;
                                 }
@@ -316,7 +316,7 @@ namespace ZalvoTec.Module
                                 {
                                     GlobalInfo.GetInstance().KpfwStarted = Started = true;
                                     GlobalInfo.GetInstance().jdIsActiva = "1";
-                                    mparam.mResult.Copy("0000", FGMESSAGE.FG_MSG_KPFW_START_SUCCESS, string.Empty, "F4000001");
+                                    mparam.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_KPFW_START_SUCCESS, string.Empty, UIEvent.EVENT_OPEN_KPFW);
                                     mparam.mFgkpListener(mparam);
                                 }
                                 else
@@ -324,7 +324,7 @@ namespace ZalvoTec.Module
                                     GlobalInfo.GetInstance().KpfwStarted = Started = false;
                                     ImportFunctions.OnStopUp();
                                     BelreVoHelp.AisionKill();
-                                    mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                                     mparam.mFgkpListener(mparam);
                                     break;
                                 }
@@ -333,20 +333,20 @@ namespace ZalvoTec.Module
                         }
                         catch (Exception e)
                         {
-                            mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_START_FAIL, "F0000000");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_START_FAIL, UIEvent.EVENT_IDLE);
                             mparam.mFgkpListener(mparam);
-                            mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                             mparam.mFgkpListener(mparam);
                             LogHelper.Logger(e);
                         }
-                        mparam.mResult.Copy("9999", string.Empty, string.Empty, "F0000002");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_HIDE_ZHEZ);
                         mparam.mFgkpListener(mparam);
                     }
                     catch (Exception e)
                     {
                         LogHelper.Logger("开票模块......(异常) " + e);
                     }
-                    if (mparam.mSpInfo.mSplx == "1") // 税控盘模式解锁
+                    if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP) // 税控盘模式解锁
                     {
                         LogHelper.Logger("开票启动模块......(解锁) 税控盘类型解锁");
                         ImportFunctions.OnEventUnLock(); // 解锁
@@ -383,7 +383,7 @@ namespace ZalvoTec.Module
                 }
                 else if (code == FGCode.CODE_LXFP_ERROR)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FIND_WSCFP, "F2000011");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FIND_WSCFP, UIEvent.EVENT_UPLOAD_LXFP);
                     result = mparam.mFgkpListener(mparam);
                 }
                 else if (code == FGCode.CODE_SPZC_ERROR)
@@ -391,27 +391,27 @@ namespace ZalvoTec.Module
                     // 重签
                     if (winTitle.Contains(FGMESSAGE.FG_MSG_SPZC_51_FAIL1))
                     {
-                        mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_SPZC_51_NEW_FAIL1, "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_SPZC_51_NEW_FAIL1, UIEvent.EVENT_POP_TIPS);
                     }
                     // 税务端注销
                     else if (winTitle.Contains(FGMESSAGE.FG_MSG_SPZC_51_FAIL2))
                     {
-                        mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_SPZC_51_NEW_FAIL2, "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_SPZC_51_NEW_FAIL2, UIEvent.EVENT_POP_TIPS);
                     }
                     else
                     {
-                        mparam.mResult.Copy("9999", string.Empty, string.Format(FGMESSAGE.FG_MSG_SPZC_FAIL, winTitle), "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_SPZC_FAIL, winTitle), UIEvent.EVENT_POP_TIPS);
                     }
                     result = mparam.mFgkpListener(mparam);
                 }
                 else if (code == FGCode.CODE_KPZJ_ERROR)
                 {// 通讯失败
-                    mparam.mResult.Copy("9999", string.Empty, string.Format(FGMESSAGE.FG_MSG_KPFW_START_FAIL, winTitle), "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_KPFW_START_FAIL, winTitle), UIEvent.EVENT_POP_TIPS);
                     result = mparam.mFgkpListener(mparam);
                 }
                 else if (code == "8700001" || winTitle.Contains("口令") || winTitle.Contains("密码") || winTitle.Contains("证书PIN码")) // 口令错误
                 {
-                    mparam.mResult.Copy("9999", string.Empty, winTitle, "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, winTitle, UIEvent.EVENT_POP_TIPS);
                     result = mparam.mFgkpListener(mparam);
                     var th2 = new Thread(() => { stop(mparam, winTitle); });
                     th2.Start();
@@ -428,25 +428,25 @@ namespace ZalvoTec.Module
         // 停止开票软件进程
         int StopKPRJProcess()
         {
-            if (mparam.mSpInfo.mSplx == "0" && mparam.mSpInfo.mSksbCode == Constants.PYK_COM)
+            if (mparam.mSpInfo.mSplx == SKDEV.DV_JSP && mparam.mSpInfo.mSksbCode == Constants.PYK_COM)
             {
                 return 0;
             }
-            mparam.mResult.code = "9999";
-            mparam.mResult.type = "F2000008";
+            mparam.mResult.code = MSGEvent.MSG_HIDE;
+            mparam.mResult.type = UIEvent.EVENT_STOP_KPRJ;
             mparam.mResult.tips = FGMESSAGE.FG_MSG_KPRJ_RUNNING;
             int result = mparam.mFgkpListener(mparam);
             if (result == 0)
             {
-                if (mparam.mSpInfo.mSplx == "0" && mparam.mSpInfo.mSksbCode == Constants.Y51_COM) // 金税盘平台
+                if (mparam.mSpInfo.mSplx == SKDEV.DV_JSP && mparam.mSpInfo.mSksbCode == Constants.Y51_COM) // 金税盘平台
                 {
                     BelreVoHelp.KpSoftKill();
                 }
-                else if (mparam.mSpInfo.mSplx == "1") // 税控盘平台
+                else if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP) // 税控盘平台
                 {
                     BelreVoHelp.BWKill();
                 }
-                else if (mparam.mSpInfo.mSplx == "2") // UKEY平台
+                else if (mparam.mSpInfo.mSplx == SKDEV.DV_UKEY) // UKEY平台
                 {
                     BelreVoHelp.UkeyKill();
                 }
@@ -485,13 +485,13 @@ namespace ZalvoTec.Module
                     }
                     else if (code == FGCode.CODE_DYJQ_ERROR)
                     {
-                        mparam.mResult.Copy("0000", message, string.Empty, "F0000000");
+                        mparam.mResult.Copy(MSGEvent.MSG_SHOW, message, string.Empty, UIEvent.EVENT_IDLE);
                         mparam.mFgkpListener(mparam);
                         return;
                     }
                     else if (code == FGCode.CODE_ZJLX_ERROR)
                     {
-                        mparam.mResult.Copy("0000", message, string.Empty, "F0000000");
+                        mparam.mResult.Copy(MSGEvent.MSG_SHOW, message, string.Empty, UIEvent.EVENT_IDLE);
                         mparam.mFgkpListener(mparam);
                         return;
                     }
@@ -499,7 +499,7 @@ namespace ZalvoTec.Module
                     {
                         // 上传离线发票提示或更新提示
                         string tips = TransYwId(ywType) + ":" + message;
-                        mparam.mResult.Copy("0000", tips, string.Empty, "F0000000");
+                        mparam.mResult.Copy(MSGEvent.MSG_SHOW, tips, string.Empty, UIEvent.EVENT_IDLE);
                         mparam.mFgkpListener(mparam);
                         return;
                     }
@@ -509,7 +509,7 @@ namespace ZalvoTec.Module
                         if (!string.IsNullOrEmpty(message))
                         {
                             string tips = TransYwId(ywType) + ":" + message;
-                            mparam.mResult.Copy("0000", tips, string.Empty, "F0000000");
+                            mparam.mResult.Copy(MSGEvent.MSG_SHOW, tips, string.Empty, UIEvent.EVENT_IDLE);
                             mparam.mFgkpListener(mparam);
                             return;
                         }
@@ -545,11 +545,11 @@ namespace ZalvoTec.Module
                     {
                         if (mparam != null)
                         {
-                            mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000003");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_ING_KPFW);
                             mparam.mFgkpListener(mparam);
                         }
 
-                        if (mparam == null || mparam.mSpInfo.mSplx == "1") // 税控盘模式加锁
+                        if (mparam == null || mparam.mSpInfo.mSplx == SKDEV.DV_SKP) // 税控盘模式加锁
                         {
                             LogHelper.Logger("开票模块......(加锁) 停止组件接口，税控盘类型加锁");
                             ImportFunctions.OnEventLock(); // 加锁
@@ -557,7 +557,7 @@ namespace ZalvoTec.Module
 
                         LogHelper.Logger("开票模块......(停止)");
                         ImportFunctions.OnStopUp();
-                        if (mparam == null || mparam.mSpInfo.mSplx == "1") // 税控盘模式解锁
+                        if (mparam == null || mparam.mSpInfo.mSplx == SKDEV.DV_SKP) // 税控盘模式解锁
                         {
                             LogHelper.Logger("开票模块......(解锁) 停止组件接口，税控盘类型解锁");
                             ImportFunctions.OnEventUnLock(); // 解锁
@@ -570,14 +570,14 @@ namespace ZalvoTec.Module
                         {
                             if (message != "")
                             {
-                                mparam.mResult.Copy("9999", string.Empty, message + "，" + FGMESSAGE.FG_MSG_FGKP_STOP, "F2000010");
+                                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, message + "，" + FGMESSAGE.FG_MSG_FGKP_STOP, UIEvent.EVENT_POP_TIPS);
                             }
                             else
                             {
-                                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_STOP, "F2000010");
+                                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_STOP, UIEvent.EVENT_POP_TIPS);
                             }
                             mparam.mFgkpListener(mparam);
-                            mparam.mResult.Copy("9999", string.Empty, string.Empty, "F4000002");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_STOP_KPFW);
                             mparam.mFgkpListener(mparam);
                         }
                         GlobalInfo.GetInstance().KpfwStarted = Started = false;
@@ -688,16 +688,16 @@ namespace ZalvoTec.Module
             int result = QueryRegisterForJD(ref msg);
             if (result < 0)
             {
-                mparam.mResult.Copy("0000", msg, string.Empty, "F0000000");
+                mparam.mResult.Copy(MSGEvent.MSG_SHOW, msg, string.Empty, UIEvent.EVENT_IDLE);
                 mparam.mFgkpListener(mparam);
                 return -1;
             }
             else if (result == 1)
             {
-                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FGKP_JD_REGISTER, "F2000006");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FGKP_JD_REGISTER, UIEvent.EVENT_SHOW_JDFF);
                 if (mparam.mFgkpListener(mparam) != 0)
                 {
-                    mparam.mResult.Copy("0000", FGMESSAGE.FG_MSG_FGKP_JD_START, string.Empty, "F0000000");
+                    mparam.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_FGKP_JD_START, string.Empty, UIEvent.EVENT_IDLE);
                     mparam.mFgkpListener(mparam);
                     return -1;
                 }
@@ -743,7 +743,7 @@ namespace ZalvoTec.Module
         static string GetParaJosn(SpInfo spInfo)
         {
             string version = "";
-            if (spInfo.mSplx == "0") // 金税盘版本
+            if (spInfo.mSplx == SKDEV.DV_JSP) // 金税盘版本
             {
                 KpVersionHelper.GetVersion3(spInfo.mTaxno, spInfo.mFjh);
                 version = KpVersionHelper.version;

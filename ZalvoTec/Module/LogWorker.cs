@@ -51,7 +51,7 @@ namespace ZalvoTec.Module
         private void Report(WorkParam mparam, string message)
         {
             LogHelper.Logger("日志模块......" + message);
-            mparam.mResult.Copy("0000", message, string.Empty, string.Empty);
+            mparam.mResult.Copy(MSGEvent.MSG_SHOW, message, string.Empty, string.Empty);
             mparam.mLogListener(mparam);
         }
     }

@@ -67,7 +67,7 @@ namespace ZalvoTec.Module
             // Only results with code 0000 reach the message listener. The failures set in
             // VerifyKpPermission use code 9999, so they are shown through ShowFrm and not as
             // messages.
-            if (mparam.mResult.code == "0000")
+            if (mparam.mResult.code == MSGEvent.MSG_SHOW)
             {
                 mMsgRecvicedListener(title + ":" + mparam.mResult.mesg);
             }
@@ -93,7 +93,7 @@ namespace ZalvoTec.Module
                 // stopped before collection restarts; the other workers keep running.
                 stop(mparam);
             }
-            ShowFrm(mparam, "F0000001");
+            ShowFrm(mparam, UIEvent.EVENT_SHOW_ZHEZ);
             if (mode == Constants.INIT_WORKER)
             {
                 //初始化下载LOGO
@@ -107,14 +107,14 @@ namespace ZalvoTec.Module
             #endregion
 
             #region 启动相关服务
-            ShowFrm(mparam, "F0000002");
+            ShowFrm(mparam, UIEvent.EVENT_HIDE_ZHEZ);
             //执行命令流程
-            ShowFrm(mparam, "F0000003");
+            ShowFrm(mparam, UIEvent.EVENT_SHOW_FORM);
             #endregion
             #region 启动服务
             // When the update check reports F2000005, the screens are still shown, but no worker
             // is started in either mode.
-            if (type == "F2000005")
+            if (type == UIEvent.EVENT_SHOW_RJSJ)
             {
                 return;
             }
@@ -181,7 +181,7 @@ namespace ZalvoTec.Module
             WorkParam clone_mparam = new WorkParam(mparam);
 
             //启动开票
-            ShowFrm(clone_mparam, "F0000001");
+            ShowFrm(clone_mparam, UIEvent.EVENT_SHOW_ZHEZ);
 
             #region 识别是否具有开票权
             // A missing disk context or an empty tax number counts as no invoicing permission, and
@@ -189,8 +189,8 @@ namespace ZalvoTec.Module
             if (mparam.mSpInfo == null || string.IsNullOrEmpty(mparam.mSpInfo.mTaxno))
             {
                 GlobalInfo.GetInstance().IsExistKp = false;
-                mparam.mResult.type = "F0000005";
-                mparam.mResult.code = "9999";
+                mparam.mResult.type = UIEvent.EVENT_HIDE_KPBT;
+                mparam.mResult.code = MSGEvent.MSG_HIDE;
             }
             else
             {
@@ -200,16 +200,16 @@ namespace ZalvoTec.Module
                     // and invoicing runs read the tax number from this cache.
                     mSpinfo = mparam.mSpInfo;
                     GlobalInfo.GetInstance().IsExistKp = true;
-                    mparam.mResult.type = "F0000004";
-                    mparam.mResult.code = "9999";
+                    mparam.mResult.type = UIEvent.EVENT_SHOW_KPBT;
+                    mparam.mResult.code = MSGEvent.MSG_HIDE;
                 }
                 else
                 {
                     //重置开票权限，城建通自带销项直接同步开票
-                    if (GlobalInfo.GetInstance().providerCode != "cjt" || GlobalInfo.GetInstance().mGysInfo.containXX != "1")
+                    if (GlobalInfo.GetInstance().providerCode != "cjt" || GlobalInfo.GetInstance().mGysInfo.containXX != Constants.CONTAINS_XX)
                     {
                         #region 未分配全值账号
-                        mparam.mResult.type = "F2000010";
+                        mparam.mResult.type = UIEvent.EVENT_POP_TIPS;
                         mparam.mResult.tips = "【" + mparam.mSpInfo.mTaxname + "," + mparam.mSpInfo.mTaxno + "】" + FGMESSAGE.FG_MSG_FGKP_NO_AUTH;
                         // The empty type keeps F2000010 on the result. Further down, the type is
                         // reset to F0000005 and the screen is shown a second time.
@@ -219,19 +219,19 @@ namespace ZalvoTec.Module
 
 
                     GlobalInfo.GetInstance().IsExistKp = false;
-                    mparam.mResult.type = "F0000005";
-                    mparam.mResult.code = "9999";
+                    mparam.mResult.type = UIEvent.EVENT_HIDE_KPBT;
+                    mparam.mResult.code = MSGEvent.MSG_HIDE;
                 }
             }
             #endregion
             
             #region  启动检查完成
-            ShowFrm(clone_mparam, "F0000002");
+            ShowFrm(clone_mparam, UIEvent.EVENT_HIDE_ZHEZ);
             #endregion
 
             #region 展示子窗口或者异常消息
             ShowFrm(mparam, "");
-            ShowMsg(mparam, "开票模块");
+            ShowMsg(mparam, MODULE.FGKP_MODULE);
             #endregion
 
             // The global flag is returned, so the result depends on the last check made by any
@@ -252,18 +252,18 @@ namespace ZalvoTec.Module
             string ret_type = mparam.mResult.type;
 
             LogHelper.Logger("税盘模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
-            ShowMsg(mparam, "税盘模块");
+            ShowMsg(mparam, MODULE.SPZT_MODULE);
             ShowFrm(mparam, "");
 
             #region 状态码
             switch (ret_type)
             {
-                case "F1000002":  //执行销项征集
+                case UIEvent.EVENT_READ_DISK:  //执行销项征集
                     // Timed sales collection gets its own copy, so the worker never shares the
                     // result object that was just passed to the screen.
                     TimingCollectRun(new WorkParam(mparam));
                     break;
-                case "F1000001":  //启动开票模块
+                case UIEvent.EVENT_LINK_DISK:  //启动开票模块
                     // Re-entering Run in fire mode first stops the sales worker, then restarts
                     // timed sales collection with a copy of this parameter, before the permission
                     // check and invoicing start.
@@ -277,7 +277,7 @@ namespace ZalvoTec.Module
                         FgkpRun();
                     }                    
                     break;
-                case "F1000004":  //关闭开票模块
+                case UIEvent.EVENT_PULL_DISK:  //关闭开票模块
                     #region 关闭开票模块
                     ImportFunctions.OnEventUnLock();
                     //去除第一次征集销项参数
@@ -287,7 +287,7 @@ namespace ZalvoTec.Module
                     FgkpStop();
                     #endregion
                     break;
-                case "F1000003":  //展示开票监控信息
+                case UIEvent.EVENT_NULL_DISK:  //展示开票监控信息
                     break;
             }
             #endregion
@@ -304,11 +304,11 @@ namespace ZalvoTec.Module
 
             // The F0000001 and F0000002 progress notices, and results with code 0000, are not
             // written to the log.
-            if (!(ret_type == "F0000001") && !(ret_type == "F0000002") && ret_code != "0000")
+            if (ret_type != UIEvent.EVENT_SHOW_ZHEZ && ret_type != UIEvent.EVENT_HIDE_ZHEZ && ret_code != MSGEvent.MSG_SHOW)
             {
                 LogHelper.Logger("开票模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
             }
-            ShowMsg(mparam, "开票模块");
+            ShowMsg(mparam, MODULE.FGKP_MODULE);
             return ShowFrm(mparam, "");
         }
 
@@ -320,12 +320,12 @@ namespace ZalvoTec.Module
             string ret_type = mparam.mResult.type;
 
             LogHelper.Logger("销项模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
-            ShowMsg(mparam, "销项模块");
+            ShowMsg(mparam, MODULE.XXCJ_MODULE);
             #region 展示子窗口或者异常消息
             ShowFrm(mparam, "");
             #endregion
 
-            if (ret_type == "F3000002" || ret_type == "F3000003")
+            if (ret_type == UIEvent.EVENT_SHOW_CJCG || ret_type == UIEvent.EVENT_SHOW_CJSB)
             {
                 //启动开票模块
                 if (mSaleWorker.mIsFirstXXCJ)
@@ -347,7 +347,7 @@ namespace ZalvoTec.Module
             string ret_type = mparam.mResult.type;
 
             LogHelper.Logger("进项模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
-            ShowMsg(mparam, "进项模块");
+            ShowMsg(mparam, MODULE.JXCJ_MODULE);
             return ShowFrm(mparam, "");
         }
 
@@ -364,7 +364,7 @@ namespace ZalvoTec.Module
             mFgkpWorker.stop(null);
 
             LogHelper.Logger("升级模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
-            ShowMsg(mparam, "升级模块");
+            ShowMsg(mparam, MODULE.RJSJ_MODULE);
             #region 展示子窗口或者异常消息
             ShowFrm(mparam, "");
             #endregion
@@ -379,7 +379,7 @@ namespace ZalvoTec.Module
             string ret_type = mparam.mResult.type;
 
             LogHelper.Logger("日志模块......(监听) (" + ret_code + "," + ret_msg + "," + ret_type + ")");
-            ShowMsg(mparam, "日志模块");
+            ShowMsg(mparam, MODULE.LOGR_MODELE);
             #region 展示子窗口或者异常消息
             ShowFrm(mparam, "");
             #endregion
@@ -407,7 +407,7 @@ namespace ZalvoTec.Module
                 cloneparam.mSpInfo = mSpinfo;
                 // F3000005 starts a manual sales collection. The manual input collection below
                 // uses F3000007 with the same sales worker.
-                cloneparam.mResult.type = "F3000005";
+                cloneparam.mResult.type = UIEvent.EVENT_HAND_XXCJ;
 
                 ListenerRegsitry(ref cloneparam);
                 mSaleWorker.run(cloneparam);
@@ -426,7 +426,7 @@ namespace ZalvoTec.Module
             {
                 WorkParam cloneparam = new WorkParam();
                 cloneparam.mSpInfo = mSpinfo;
-                cloneparam.mResult.type = "F3000007";
+                cloneparam.mResult.type = UIEvent.EVENT_HAND_JXCJ;
 
                 ListenerRegsitry(ref cloneparam);
                 mSaleWorker.run(cloneparam);

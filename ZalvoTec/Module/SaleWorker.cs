@@ -73,25 +73,25 @@ namespace ZalvoTec.Module
             string msg = string.Empty;
             if (!mparam.mSpInfo.mOnLine)//判断是否有盘
             {
-                mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_XXCJ_NO_DEVI, FGMESSAGE.FG_MSG_XXCJ_NO_DEVI, "F2000010");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_XXCJ_NO_DEVI, FGMESSAGE.FG_MSG_XXCJ_NO_DEVI, UIEvent.EVENT_POP_TIPS);
                 mparam.mSalesListener(mparam);
                 return -2;
             }
             if (string.IsNullOrEmpty(mparam.mSpInfo.mTaxno))
             {
-                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_QYSH, "F2000010");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_QYSH, UIEvent.EVENT_POP_TIPS);
                 mparam.mSalesListener(mparam);
                 return -2;
             }
             //检查UKEY路径
-            if (mparam.mSpInfo.mSplx == "2" && string.IsNullOrEmpty(mparam.mSpInfo.mrjlj))
+            if (mparam.mSpInfo.mSplx == SKDEV.DV_UKEY && string.IsNullOrEmpty(mparam.mSpInfo.mrjlj))
             {
                 //检查UKEY设备
                 string ukeypath = SoftCheckHelper.getUkeyPath();
 
                 if (string.IsNullOrEmpty(ukeypath))//检查失败
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_KPLJ, "F2000001");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_KPLJ, UIEvent.EVENT_SHOW_XZLJ);
                     mparam.mSalesListener(mparam);
                     // A missing UKEY path returns -1, and the caller retries at once without
                     // waiting.
@@ -106,13 +106,13 @@ namespace ZalvoTec.Module
             {
                 // The password check is skipped for device type "0", and also when no kp info is
                 // stored for this tax number and device.
-                if (Check_Kp_Collect(mparam) && mparam.mSpInfo.mSplx != "0")
+                if (Check_Kp_Collect(mparam) && mparam.mSpInfo.mSplx != SKDEV.DV_JSP)
                 {
                     string detail = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx);
                     int retval = CheckHelper.CheckSppassword(mparam.mSpInfo, ref msg);
                     if (retval == CheckHelper.SPKL_NULL)
                     {
-                        mparam.mResult.Copy("9999", string.Empty, string.Format(FGMESSAGE.FG_MSG_FPCJ_NO_SPKL, detail, detail), "F2000003");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FPCJ_NO_SPKL, detail, detail), UIEvent.EVENT_SHOW_SPKL);
                         // A listener result of 0 means the password in mSpInfo.msppwd is accepted
                         // and saved. Otherwise the password is cleared and -1 makes the caller
                         // retry.
@@ -128,14 +128,14 @@ namespace ZalvoTec.Module
                     }
                     else if (retval == CheckHelper.SPKL_LOCK)//被锁定
                     {
-                        mparam.mResult.Copy("9999", string.Empty, "销项发票采集失败，" + msg, "F2000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "销项发票采集失败，" + msg, UIEvent.EVENT_POP_TIPS);
                         mparam.mSalesListener(mparam);
                         mIssppwdOK = false;
                         return -2;
                     }
                     else if (retval == CheckHelper.SPKL_FAIL)
                     {
-                        mparam.mResult.Copy("9999", string.Empty, "销项发票采集失败，" + msg, "F2000003");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, "销项发票采集失败，" + msg, UIEvent.EVENT_SHOW_SPKL);
                         if (mparam.mSalesListener(mparam) == 0)
                         {
                             DbOperation.SaveSpPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.msppwd, ref msg);
@@ -173,7 +173,7 @@ namespace ZalvoTec.Module
             StringBuilder kplx = new StringBuilder(1024);
             if (!mparam.mSpInfo.mOnLine)//判断是否有盘
             {
-                mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_NO_DEVI, FGMESSAGE.FG_MSG_FPCJ_NO_DEVI, "F2000010");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_FPCJ_NO_DEVI, FGMESSAGE.FG_MSG_FPCJ_NO_DEVI, UIEvent.EVENT_POP_TIPS);
                 mparam.mTokenListener(mparam);
                 return -2;
             }
@@ -184,7 +184,7 @@ namespace ZalvoTec.Module
                 int retval = CheckHelper.CheckCertpassword(mparam.mSpInfo, ref msg);
                 if (retval == CheckHelper.ZSKL_NULL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_ZSKL, "F2000004");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_FPCJ_NO_ZSKL, UIEvent.EVENT_SHOW_ZSKL);
                     // A listener result of 0 means the password now in mSpInfo.mzspwd is accepted
                     // and saved. Otherwise it is cleared and -1 makes the caller retry.
                     if (mparam.mTokenListener(mparam) == 0)
@@ -200,13 +200,13 @@ namespace ZalvoTec.Module
                 else if (retval == CheckHelper.ZSKL_LOCK)//被锁定
                 {
                     // A locked certificate ends the task with -2 and leaves mIszspwdOK unchanged.
-                    mparam.mResult.Copy("9999", string.Empty, msg, "F2000010");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, msg, UIEvent.EVENT_POP_TIPS);
                     mparam.mTokenListener(mparam);
                     return -2;
                 }
                 else if (retval == CheckHelper.ZSKL_FAIL)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, msg, "F2000004");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, msg, UIEvent.EVENT_SHOW_ZSKL);
                     if (mparam.mTokenListener(mparam) == 0)
                     {
                         DbOperation.SaveCertPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mzspwd, ref msg);
@@ -239,18 +239,18 @@ namespace ZalvoTec.Module
             {
                 // When no incoming data is stored for this tax number, mJxparam is replaced with a
                 // copy of this request. HandsInputCallback then reports progress under type
-                // "F3000011".
+                // UIEvent.EVENT_SHOW_JXCJJD.
                 if (!DbOperation.SelectInput(mparam.mSpInfo.mTaxno))
                 {
-                    mparam.mResult.code = "9999";
-                    mparam.mResult.type = "F3000011";
+                    mparam.mResult.code = MSGEvent.MSG_HIDE;
+                    mparam.mResult.type = UIEvent.EVENT_SHOW_JXCJJD;
                     mJxparam = new WorkParam(mparam);
                     mparam.mTokenListener(mparam);
                 }
                 #region 全量采集
                 // Only device type "1" takes the device lock around the comprehensive-service
                 // calls. It is released after the loop.
-                if (mparam.mSpInfo.mSplx == "1")
+                if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP)
                 {
                     LogHelper.Logger("进项模块......(加锁) 税控盘类型加锁");
                     ImportFunctions.OnEventLock();
@@ -296,11 +296,11 @@ namespace ZalvoTec.Module
                 }
                 else if ("平台密码为空或错误" == result.ToString())
                 {
-                    mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, "F2000002");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, UIEvent.EVENT_SHOW_PTKL);
                     mparam.mTokenListener(mparam);
                     // Types "1" and "0" are unlocked here and the thread sleeps one second before
                     // retrying. For type "1" the next pass locks again.
-                    if (mparam.mSpInfo.mSplx == "1" || mparam.mSpInfo.mSplx == "0")
+                    if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP || mparam.mSpInfo.mSplx == SKDEV.DV_JSP)
                     {
                         LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                         ImportFunctions.OnEventUnLock();
@@ -317,7 +317,7 @@ namespace ZalvoTec.Module
             }
             // Runs after every exit from the loop, so type "1" always unlocks once the collection
             // finishes.
-            if (mparam.mSpInfo.mSplx == "1")
+            if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP)
             {
                 LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                 ImportFunctions.OnEventUnLock();
@@ -338,14 +338,14 @@ namespace ZalvoTec.Module
             WorkParam mparam = args as WorkParam;
             ImportFunctions.CallBack mCallback = new ImportFunctions.CallBack(parm => HandsInputCallback(parm, mparam));
             // The thread exits early unless incoming collection through the comprehensive service
-            // is enabled and nothing was collected today. A manual request of type "F3000007"
+            // is enabled and nothing was collected today. A manual request of type UIEvent.EVENT_HAND_JXCJ
             // bypasses both tests.
-            if (!(GlobalInfo.GetInstance().mGysInfo.containJX == "1" && GlobalInfo.GetInstance().mGysInfo.InputType == "1") ||
+            if (!(GlobalInfo.GetInstance().mGysInfo.containJX == Constants.CONTAINS_JX && GlobalInfo.GetInstance().mGysInfo.InputType == "1") ||
                  Check_Is_Collected(mparam))
             {
-                if (mparam.mResult.type != "F3000007")
+                if (mparam.mResult.type != UIEvent.EVENT_HAND_JXCJ)
                 {
-                    mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000009");
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_JX_CJCG);
                     mparam.mTokenListener(mparam);
                     return;
                 }
@@ -364,7 +364,7 @@ namespace ZalvoTec.Module
                             break;
                         else if (retval == -1)//重新检测
                             continue;
-                        if (mparam.mResult.type == "F3000007")//手动采集
+                        if (mparam.mResult.type == UIEvent.EVENT_HAND_JXCJ)//手动采集
                         {
                             // A manual collection first deletes stored incoming data and copies
                             // this request into mJxparam. HandsInputCallback then reports progress
@@ -372,7 +372,7 @@ namespace ZalvoTec.Module
                             DbOperation.DeleteInput(mparam.mSpInfo.mTaxno);
                             mJxparam = new WorkParam(mparam);
                         }
-                        mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000008");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_JX_ZZCJ);
                         mparam.mTokenListener(mparam);
                         // The service module is initialized once per process. InputInit is set to
                         // "1" only when the init call returns 0.
@@ -395,13 +395,13 @@ namespace ZalvoTec.Module
                             {
                                 DbOperation.SaveCollectDate(mparam.mSpInfo.mTaxno, System.DateTime.Now.ToString("yyyy-MM-dd"));
                             }
-                            mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000009");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_JX_CJCG);
                             mparam.mTokenListener(mparam);
                         }
                         else
                         {
                             LogHelper.Logger("进项(综服)模块......(校验) 上传进项数据失败：" + error);
-                            mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000010");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_JX_CJSB);
                             mparam.mTokenListener(mparam);
                         }
 
@@ -416,7 +416,7 @@ namespace ZalvoTec.Module
                             ImportFunctions.OnEventUnLock();
                             mIsZfLocked = false;
                         }
-                        mparam.mResult.Copy("9999", string.Empty, string.Empty, "F3000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, UIEvent.EVENT_SHOW_JX_CJSB);
                         mparam.mTokenListener(mparam);
                         if (!ex.ToString().Contains("正在中止线程"))
                         {
@@ -431,8 +431,8 @@ namespace ZalvoTec.Module
         private int Heart_Start(WorkParam mparam)
         {
             // No heartbeat is started unless sales or incoming collection is enabled.
-            if (GlobalInfo.GetInstance().mGysInfo.containJX != "1" &&
-                GlobalInfo.GetInstance().mGysInfo.containXX != "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containJX != Constants.CONTAINS_JX &&
+                GlobalInfo.GetInstance().mGysInfo.containXX != Constants.CONTAINS_XX)
             {
                 return 0;
             }
@@ -458,7 +458,7 @@ namespace ZalvoTec.Module
         }
         private int Sales_Start(WorkParam mparam)
         {
-            if (GlobalInfo.GetInstance().mGysInfo.containXX == "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containXX == Constants.CONTAINS_XX)
             {
                 LogHelper.Logger("销项模块......(启动)");
                 // A new thread is created on every call, because an aborted or finished Thread
@@ -482,7 +482,7 @@ namespace ZalvoTec.Module
         }
         private int Token_Start(WorkParam mparam)
         {
-            if (GlobalInfo.GetInstance().mGysInfo.containJX == "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containJX == Constants.CONTAINS_JX)
             {
                 // InputType "0" chooses token upload, and any other value chooses the
                 // comprehensive-service module.
@@ -527,9 +527,9 @@ namespace ZalvoTec.Module
             // reported, and no thread is started.
             if (mDataparam.RegTaxno(mparam.mSpInfo, ref msg) != 0)
             {
-                mparam.mResult.Copy("9999", string.Empty, msg, "F2000010");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, msg, UIEvent.EVENT_POP_TIPS);
                 mparam.mSalesListener(mparam);
-                mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_FAIL, string.Empty, "F3000003");
+                mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_FPCJ_FAIL, string.Empty, UIEvent.EVENT_SHOW_CJSB);
                 mparam.mSalesListener(mparam);
                 return;
             }
@@ -541,13 +541,13 @@ namespace ZalvoTec.Module
            
             // A manual request restarts only the matching worker. All other request types start
             // everything.
-            if (mparam.mResult.type == "F3000005")//手动采集
+            if (mparam.mResult.type == UIEvent.EVENT_HAND_XXCJ)//手动采集
             {
                 LogHelper.Logger("手动采集......(启动)");
                 Sales_Kill();
                 Sales_Start(param);
             }
-            else if (mparam.mResult.type == "F3000007")//手动进项采集
+            else if (mparam.mResult.type == UIEvent.EVENT_HAND_JXCJ)//手动进项采集
             {
                 LogHelper.Logger("手动进项采集......(启动)");
                 Token_Kill();
@@ -571,7 +571,7 @@ namespace ZalvoTec.Module
         private void Sales_timer(object args)
         {
             WorkParam mparam = args as WorkParam;
-            if (GlobalInfo.GetInstance().mGysInfo.containXX != "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containXX != Constants.CONTAINS_XX)
                 return;
             while (true)//销项采集
             {
@@ -605,12 +605,12 @@ namespace ZalvoTec.Module
                             ImportFunctions.OnEventLock();
                             locked = true;
                             StringBuilder detail = new StringBuilder(1024);
-                            mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_COLLECTING, string.Empty, "F3000001");
+                            mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_FPCJ_COLLECTING, string.Empty, UIEvent.EVENT_SHOW_ZZCJ);
                             mparam.mSalesListener(mparam);
                             bool kprjClosed = true;
-                            if (mparam.mSpInfo.mSplx != "0" && ProcessHelper.findProcess(processname))
+                            if (mparam.mSpInfo.mSplx != SKDEV.DV_JSP && ProcessHelper.findProcess(processname))
                             {
-                                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_KPRJ_RUNNING, "F2000008");
+                                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_KPRJ_RUNNING, UIEvent.EVENT_STOP_KPRJ);
                                 // A listener result of 0 lets the running invoicing process be
                                 // killed before collecting. Any other result abandons this pass,
                                 // and an error is uploaded.
@@ -620,7 +620,7 @@ namespace ZalvoTec.Module
                                 }
                                 else
                                 {
-                                    mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_FAIL, string.Empty, "F3000003");
+                                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_FPCJ_FAIL, string.Empty, UIEvent.EVENT_SHOW_CJSB);
                                     mparam.mSalesListener(mparam);
                                     mDataparam.ErrorUpload("Sales_timer", "销项数据采集开票软件打开中无法采集", mparam.mSpInfo);
                                     kprjClosed = false;
@@ -632,9 +632,9 @@ namespace ZalvoTec.Module
                                 #region 注册平台
                                 if (mDataparam.Register_zcpt(mparam, ref mparam.mSpInfo.mZcm, ref kp_result) < 0)
                                 {
-                                    mparam.mResult.Copy("9999", string.Empty, kp_result, "F2000010");
+                                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, kp_result, UIEvent.EVENT_POP_TIPS);
                                     mparam.mSalesListener(mparam);
-                                    mparam.mResult.Copy("0000", kp_result, string.Empty, "F3000003");
+                                    mparam.mResult.Copy(MSGEvent.MSG_SHOW, kp_result, string.Empty, UIEvent.EVENT_SHOW_CJSB);
                                     mparam.mSalesListener(mparam);
                                 }
                                 #endregion 注册平台
@@ -642,7 +642,7 @@ namespace ZalvoTec.Module
                                 {
                                     #region 判断手动采集
 
-                                    if (issales == "F3000005")
+                                    if (issales == UIEvent.EVENT_HAND_XXCJ)
                                     {
                                         DbOperation.DeleteSales(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph);
                                         callback = HandsCallback;
@@ -653,8 +653,8 @@ namespace ZalvoTec.Module
 
                                         LogHelper.Logger("销项手动采集......(进度) " + 0 + "%");
                                         mparam.mResult.rate = 0;
-                                        mparam.mResult.code = "9999";
-                                        mparam.mResult.type = "F3000005";
+                                        mparam.mResult.code = MSGEvent.MSG_HIDE;
+                                        mparam.mResult.type = UIEvent.EVENT_HAND_XXCJ;
                                         mparam.mSalesListener(mparam);
                                     }
                                     #endregion
@@ -665,8 +665,8 @@ namespace ZalvoTec.Module
                                         // Stores the parameter in the field for the same reason:
                                         // HandsCallback reads this.mparam.
                                         this.mparam = mparam;
-                                        mparam.mResult.code = "9999";
-                                        mparam.mResult.type = "F3000006";
+                                        mparam.mResult.code = MSGEvent.MSG_HIDE;
+                                        mparam.mResult.type = UIEvent.EVENT_SHOW_XXCJJD;
                                         mparam.mSalesListener(mparam);
                                     }
                                     if (mDataparam.SalesCollect(mparam, callback, ref kp_result, ref msg) < 0)
@@ -676,7 +676,7 @@ namespace ZalvoTec.Module
                                         // failure.
                                         if (kp_result != "上传可能存在明细缺失")
                                         {
-                                            mparam.mResult.Copy("0000", kp_result, string.Empty, "F3000003");
+                                            mparam.mResult.Copy(MSGEvent.MSG_SHOW, kp_result, string.Empty, UIEvent.EVENT_SHOW_CJSB);
                                             mparam.mSalesListener(mparam);
                                         }
                                         mDataparam.ErrorUpload("Sales_timer", "销项发票上传：" + kp_result, mparam.mSpInfo);
@@ -688,12 +688,12 @@ namespace ZalvoTec.Module
                                     }
                                     else
                                     {
-                                        mparam.mResult.Copy("9999", FGMESSAGE.FG_MSG_FPCJ_SUCCESS, string.Empty, "F3000002");
+                                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, FGMESSAGE.FG_MSG_FPCJ_SUCCESS, string.Empty, UIEvent.EVENT_SHOW_CJCG);
                                         mparam.mSalesListener(mparam);
                                     }
                                     // For device type "0", the invoicing software processes are
                                     // closed after each pass, chosen by the mrjbb value.
-                                    if (mparam.mSpInfo.mSplx == "0")
+                                    if (mparam.mSpInfo.mSplx == SKDEV.DV_JSP)
                                     {
                                         if (mparam.mSpInfo.mrjbb == "V2")
                                         {
@@ -757,7 +757,7 @@ namespace ZalvoTec.Module
             bool isFirst = true;
 
             WorkParam mparam = args as WorkParam;
-            if (GlobalInfo.GetInstance().mGysInfo.containJX != "1")
+            if (GlobalInfo.GetInstance().mGysInfo.containJX != Constants.CONTAINS_JX)
                 return;
             while (true)
             {
@@ -771,7 +771,7 @@ namespace ZalvoTec.Module
                         #region 全量采集
                         // Device type "1" holds the device lock for the token upload and releases
                         // it before sleeping, before a retry and before the task ends.
-                        if (mparam.mSpInfo.mSplx == "1")
+                        if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP)
                         {
                             LogHelper.Logger("进项模块......(加锁) 税控盘类型加锁");
                             ImportFunctions.OnEventLock();
@@ -802,7 +802,7 @@ namespace ZalvoTec.Module
                             // loop then releases the lock and continues at once, without the sleep.
                             if (ret == -9911)
                             {
-                                mparam.mResult.Copy("9999", string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, "F2000002");
+                                mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, FGMESSAGE.FG_MSG_PTKL_FAIL, UIEvent.EVENT_SHOW_PTKL);
                                 mparam.mTokenListener(mparam);
                                 continue;
                             }
@@ -814,14 +814,14 @@ namespace ZalvoTec.Module
                         if (ret == 0 || ret == 1)
                             DbOperation.SavePtPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.mptpwd, ref result);
                         #region 全量采集
-                        if (mparam.mSpInfo.mSplx == "1")
+                        if (mparam.mSpInfo.mSplx == SKDEV.DV_SKP)
                         {
                             LogHelper.Logger("进项模块......(解锁) 税控盘类型解锁");
                             ImportFunctions.OnEventUnLock();
                             locked = false;
                         }
                         #endregion
-                        mparam.mResult.Copy("9999", string.Empty, string.Empty, ret == 0 || ret == 1 ? "F3000009" : "F3000010");
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Empty, ret == 0 || ret == 1 ? UIEvent.EVENT_SHOW_JX_CJCG : UIEvent.EVENT_SHOW_JX_CJSB);
                         mparam.mTokenListener(mparam);
                         // The thread sleeps InputTime minutes while holding the lock on "token".
                         Thread.Sleep(60000 * GlobalInfo.GetInstance().mGysInfo.InputTime);
@@ -867,8 +867,8 @@ namespace ZalvoTec.Module
         {
             LogHelper.Logger("销项全量采集......(进度) " + args + "%");
             mparam.mResult.rate = args;
-            mparam.mResult.code = "9999";
-            mparam.mResult.type = "F3000005";
+            mparam.mResult.code = MSGEvent.MSG_HIDE;
+            mparam.mResult.type = UIEvent.EVENT_HAND_XXCJ;
             mparam.mSalesListener(mparam);
             return 0;
         }
@@ -884,7 +884,7 @@ namespace ZalvoTec.Module
                 mDataparam.ErrorUpload("InputZf", errmsg, mparam.mSpInfo);
 
             }
-            else if (this.mJxparam.mResult.type == "F3000007" || this.mJxparam.mResult.type == "F3000011")//手动采集
+            else if (this.mJxparam.mResult.type == UIEvent.EVENT_HAND_JXCJ || this.mJxparam.mResult.type == UIEvent.EVENT_SHOW_JXCJJD)//手动采集
             {
                 double rate = Convert.ToDouble(JsonHepler.getJsonValue(parm, "value"));
                 // Each callback value is added to the running rate, so the values are increments.
@@ -892,10 +892,10 @@ namespace ZalvoTec.Module
                 mJxparam.mResult.rate += rate;
                 LogHelper.Logger("进项全量采集......(进度) " + mJxparam.mResult.rate + "%");
                 WorkParam param = new WorkParam(mJxparam);
-                param.mResult.code = "9999";
-                // Progress is always reported as "F3000007" on a copy, so mJxparam itself keeps
-                // "F3000011" when that was its type.
-                param.mResult.type = "F3000007";
+                param.mResult.code = MSGEvent.MSG_HIDE;
+                // Progress is always reported as UIEvent.EVENT_HAND_JXCJ on a copy, so mJxparam itself keeps
+                // UIEvent.EVENT_SHOW_JXCJJD when that was its type.
+                param.mResult.type = UIEvent.EVENT_HAND_JXCJ;
                 param.mTokenListener(param);
             }
             return 0;

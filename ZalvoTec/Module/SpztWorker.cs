@@ -65,19 +65,19 @@ namespace ZalvoTec.Module
                     // The stored row brings back the passwords and path saved for this device.
                     param.mSpInfo = DbOperation.InsertSpInfo(spInfo, ref errMsg) ?? spInfo;
                     param.mSpInfo.mOnLine = mOnLine = true;
-                    param.mResult.Copy("0000", FGMESSAGE.FG_MSG_SPZT_HAD_CONNECT, string.Empty, "F1000001");
+                    param.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_SPZT_HAD_CONNECT, string.Empty, UIEvent.EVENT_LINK_DISK);
                 }
                 else if (count > 1 || mOnLine)
                 {
                     param.mSpInfo = new SpInfo(mparam.mSpInfo ?? new SpInfo()) { mOnLine = false };
-                    param.mResult.Copy("0000", count > 1 ? FGMESSAGE.FG_MSG_SPZT_FIND_DEVICES : FGMESSAGE.FG_MSG_SPZT_DIS_CONNECT, string.Empty, mOnLine ? "F1000004" : "F1000003");
+                    param.mResult.Copy(MSGEvent.MSG_SHOW, count > 1 ? FGMESSAGE.FG_MSG_SPZT_FIND_DEVICES : FGMESSAGE.FG_MSG_SPZT_DIS_CONNECT, string.Empty, mOnLine ? UIEvent.EVENT_PULL_DISK : UIEvent.EVENT_NULL_DISK);
                     mOnLine = false;
                 }
                 else
                 {
                     SpInfo cache = DbOperation.SelectData(ref errMsg);
                     param.mSpInfo = cache ?? new SpInfo();
-                    param.mResult.Copy("0000", FGMESSAGE.FG_MSG_SPZT_NOT_CONNECT, string.Empty, cache != null ? "F1000002" : "F1000003");
+                    param.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_SPZT_NOT_CONNECT, string.Empty, cache != null ? UIEvent.EVENT_READ_DISK : UIEvent.EVENT_NULL_DISK);
                 }
                 mparam.mSpInfo = param.mSpInfo;
                 LogHelper.Logger($"税盘模块......(检测) 设备数：{count}，{param.mResult.mesg}");

@@ -117,7 +117,7 @@ namespace ZalvoTec.Module
                 LogHelper.Logger("升级模块......" + FGMESSAGE.FG_MSG_RJSJ_DOWNLOAD_SUCCESS + "\r\n" + dxupdate.updateInfo);
                 if (atStart || isForse == "1")
                 {
-                    mparam.mResult.Copy("0000", FGMESSAGE.FG_MSG_RJSJ_DOWNLOAD_SUCCESS, dxupdate.updateInfo, "F2000005");
+                    mparam.mResult.Copy(MSGEvent.MSG_SHOW, FGMESSAGE.FG_MSG_RJSJ_DOWNLOAD_SUCCESS, dxupdate.updateInfo, UIEvent.EVENT_SHOW_RJSJ);
                     mparam.mUpdategListener(mparam);
                 }
             }
