@@ -45,16 +45,16 @@ namespace ZalvoTec.FormUI
             }
             if (isOneBtn)
             {
-                // Buttons move down by the same Iv(message) used to grow the text box and form, so
-                // they stay under the text.
-                this.btn_confirm.Location = new Point(147, 197 + Iv(message));
+                // Buttons move down by the same ExtraHeight(message) used to grow the text box and
+                // form, so they stay under the text.
+                this.btn_confirm.Location = new Point(147, 197 + ExtraHeight(message));
                 this.btn_confirm.Visible = true;
                 this.btn_cancel.Visible = false;
             }
             else
             {
-                this.btn_confirm.Location = new Point(181, 197 + Iv(message));
-                this.btn_cancel.Location = new Point(113, 197 + Iv(message));
+                this.btn_confirm.Location = new Point(181, 197 + ExtraHeight(message));
+                this.btn_cancel.Location = new Point(113, 197 + ExtraHeight(message));
                 this.btn_confirm.Visible = true;
                 this.btn_cancel.Visible = true;
             }
@@ -119,14 +119,12 @@ namespace ZalvoTec.FormUI
         /// per full 23 characters past the 74th. A 75-character message adds 48; a 120-character
         /// one adds 24*(1+2+1)=96. Messages of 74 or fewer add nothing.
         /// </summary>
-        int Iv(string message)
+        int ExtraHeight(string message)
         {
             int t = 0;
             if (message.Length > 74)
             {
-                int t2 = message.Length - 74;
-                int a = message.Substring(74, t2).Length;
-                int h = a / 23;
+                int h = (message.Length - 74) / 23;
                 t = 24 * (1 + h + 1);
             }
             return t;
@@ -137,8 +135,8 @@ namespace ZalvoTec.FormUI
             this.richTextBox_msg.Text = message;
             LineSpace.SetLineSpace(this.richTextBox_msg, 500);
             this.richTextBox_msg.Location = new Point(14, 44);
-            this.richTextBox_msg.Height = this.richTextBox_msg.Height + Iv(message);
-            this.Height += Iv(message);
+            this.richTextBox_msg.Height = this.richTextBox_msg.Height + ExtraHeight(message);
+            this.Height += ExtraHeight(message);
 
         }
 

@@ -17,7 +17,7 @@ namespace ZalvoTec.FormUI
         /// One shared instance is kept so repeated calls reuse the same window until it is
         /// disposed.
         /// </summary>
-        private static frmUpd _frmMechanism;
+        private static frmUpd _frmUpd;
 
         public frmUpd()
         {
@@ -35,11 +35,11 @@ namespace ZalvoTec.FormUI
         {
             // A disposed form cannot be shown again, so a closed instance is replaced with a new
             // one.
-            if (_frmMechanism == null || _frmMechanism.IsDisposed)
+            if (_frmUpd == null || _frmUpd.IsDisposed)
             {
-                _frmMechanism = new frmUpd();
+                _frmUpd = new frmUpd();
             }
-            return _frmMechanism;
+            return _frmUpd;
         }
 
         private void btnConfirm_Click(object sender, EventArgs e)

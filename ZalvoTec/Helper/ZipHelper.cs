@@ -14,8 +14,8 @@ namespace ZalvoTec.Helper
         /// <summary>
         /// 压缩文件
         /// </summary>
-        /// <param name="fileName">需压缩的文件名称（包含路径）</param>
-        /// <param name="directory">文件的压缩包的保存路径</param>
+        /// <param name="fileName">压缩包的文件名称（包含路径）</param>
+        /// <param name="directory">需压缩的文件夹</param>
         public static void PackFiles(string fileName, string directory)
         {
             try

@@ -33,7 +33,7 @@ namespace ZalvoTec.Module
             DxUpdateCtl dxupdate = new DxUpdateCtl();
             try
             {
-                DownloadRequestModel result111 = new DownloadRequestModel
+                DownloadRequestModel request = new DownloadRequestModel
                 {
                     remoteFile = "/upload/update/B-Belrevo-Product/install/51/",
                     localFile = localpath + "\\update\\",
@@ -42,11 +42,9 @@ namespace ZalvoTec.Module
                     titleName = "51助手安装包"
                 };
                 dxupdate.updateInfo = "";
-                string result112 = JsonHepler.stringify(result111);
-                string result113 = dxupdate.DownloadUpdateFile(result112, Progress);
-                CommonResponseModel result121 = JsonHepler.parse<CommonResponseModel>(result113);
+                CommonResponseModel response = JsonHepler.parse<CommonResponseModel>(dxupdate.DownloadUpdateFile(JsonHepler.stringify(request), Progress));
 
-                if (result121.code == "0000")
+                if (response.code == "0000")
                 {
                     LogHelper.Logger("下载51......(成功)");
                     return true;
@@ -137,11 +135,11 @@ namespace ZalvoTec.Module
             }
             if (mparam.mSpInfo.mSplx != SKDEV.DV_JSP) //UKey和税控盘有口令
             {
-                string splx = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx); // 金税盘Key盘口令
+                string spmmName = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx); // 金税盘Key盘口令
                 result = CheckHelper.CheckSppassword(mparam.mSpInfo, ref msg);
                 if (result == CheckHelper.SPKL_NULL)
                 {
-                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FGKP_NO_SPKL, splx, splx), UIEvent.EVENT_SHOW_SPKL);
+                    mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FGKP_NO_SPKL, spmmName, spmmName), UIEvent.EVENT_SHOW_SPKL);
                     if (mparam.mFgkpListener(mparam) == 0)
                     {
                         DbOperation.SaveSpPwd(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, mparam.mSpInfo.msppwd, ref msg);

@@ -108,11 +108,11 @@ namespace ZalvoTec.Module
                 // stored for this tax number and device.
                 if (Check_Kp_Collect(mparam) && mparam.mSpInfo.mSplx != SKDEV.DV_JSP)
                 {
-                    string detail = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx);
+                    string spmmName = DeviceMonitor.ReadSpmmName(mparam.mSpInfo.mSplx);
                     int retval = CheckHelper.CheckSppassword(mparam.mSpInfo, ref msg);
                     if (retval == CheckHelper.SPKL_NULL)
                     {
-                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FPCJ_NO_SPKL, detail, detail), UIEvent.EVENT_SHOW_SPKL);
+                        mparam.mResult.Copy(MSGEvent.MSG_HIDE, string.Empty, string.Format(FGMESSAGE.FG_MSG_FPCJ_NO_SPKL, spmmName, spmmName), UIEvent.EVENT_SHOW_SPKL);
                         // A listener result of 0 means the password in mSpInfo.msppwd is accepted
                         // and saved. Otherwise the password is cleared and -1 makes the caller
                         // retry.
@@ -592,7 +592,7 @@ namespace ZalvoTec.Module
                         // Captures the request type before the listener calls below overwrite
                         // mResult.type. The manual-collection test further down depends on this
                         // original value.
-                        string issales = mparam.mResult.type;
+                        string requestType = mparam.mResult.type;
                         string processname = DeviceMonitor.KprjProcessName(mparam.mSpInfo.mSplx);
                         // Whether this pass holds the device lock, so that an exception releases it
                         // only then.
@@ -642,7 +642,7 @@ namespace ZalvoTec.Module
                                 {
                                     #region 判断手动采集
 
-                                    if (issales == UIEvent.EVENT_HAND_XXCJ)
+                                    if (requestType == UIEvent.EVENT_HAND_XXCJ)
                                     {
                                         DbOperation.DeleteSales(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph);
                                         callback = HandsCallback;
@@ -904,11 +904,11 @@ namespace ZalvoTec.Module
         //检查开票软件是否已收集销项数据     
         private bool Check_Kp_Collect(WorkParam mparam)
         {
-            string process_tag="";
-            string ent_id = "";
-            DbOperation.SelectKpInfo(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, ref process_tag, ref ent_id);
+            string zcm="";
+            string lastTime = "";
+            DbOperation.SelectKpInfo(mparam.mSpInfo.mTaxno, mparam.mSpInfo.mSph, ref zcm, ref lastTime);
             // Collection counts as done only when both stored values are non-empty.
-            if (process_tag != "" && ent_id != "")
+            if (zcm != "" && lastTime != "")
             {
                 return true;
             }
