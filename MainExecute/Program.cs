@@ -119,7 +119,7 @@ namespace MainExecute
 
                 if (args != null && args.Length != 0)
                 {
-                    upgrade = args[0].ToString();
+                    upgrade = args[0];
                 }
 
                 // ShowDialog blocks, so the dialog runs on a separate thread. IsBackground lets

@@ -129,8 +129,7 @@ namespace ZalvoTec.BusinessModule
             // code is passed straight through.
             string sql = @"DELETE from DATA_SALES_UPLOAD where NSRSBH='" + Escape(taxNo) + "' and SPH='"+Escape(sph)+"'";
             StringBuilder sb = new StringBuilder(1024);
-            int result = ImportFunctions.dxhyModifyDb(dbName, pwd, sql, sb);
-            return result;
+            return ImportFunctions.dxhyModifyDb(dbName, pwd, sql, sb);
 
         }
 
@@ -512,8 +511,7 @@ namespace ZalvoTec.BusinessModule
 
             string sql = @"DELETE from DATA_INPUT_UPLOAD where NSRSBH='" + Escape(taxNo) + "'";
             StringBuilder sb = new StringBuilder(1024);
-            int result = ImportFunctions.dxhyModifyDb(dbName, pwd, sql, sb);
-            return result;
+            return ImportFunctions.dxhyModifyDb(dbName, pwd, sql, sb);
 
         }
 

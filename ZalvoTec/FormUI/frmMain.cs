@@ -107,7 +107,7 @@ namespace ZalvoTec.FormUI
             this.SetFormRegion(8);
             lock_UICallback = new object();
             mask = new OpaqueCommand();
-            mask.LoadImage = (Image)ZalvoTec.Properties.Resources.loading;
+            mask.LoadImage = ZalvoTec.Properties.Resources.loading;
 
             try
             {
@@ -1093,11 +1093,10 @@ namespace ZalvoTec.FormUI
                 {
                     // BeginInvoke posts the message box without waiting, so the worker thread is
                     // not held until the box closes.
-                    MethodInvoker mathod = new MethodInvoker(() =>
+                    this.BeginInvoke(new MethodInvoker(() =>
                     {
                         MessageBoxEx.Show(result.ToString(), 10);
-                    });
-                    this.BeginInvoke(mathod);
+                    }));
                 }
             }
             catch (Exception ex)
@@ -1194,7 +1193,7 @@ namespace ZalvoTec.FormUI
         {
             // The current taxpayer number and device number are read from the labels, so they are
             // empty before a device has been detected.
-            new frmAllSet(this, lab_nsrsbh_val.Text.ToString(), lab_sph_val.Text.ToString()).ShowDialog();
+            new frmAllSet(this, lab_nsrsbh_val.Text, lab_sph_val.Text).ShowDialog();
         }
 
         #region 遮罩层
@@ -1205,7 +1204,7 @@ namespace ZalvoTec.FormUI
         {
             // The mask covers palForm at alpha 125 while a long operation runs.
             this.mask.ShowOpaqueLayer(this.palForm, 125);
-            mask.LoadImage = (Image)ZalvoTec.Properties.Resources.loading;
+            mask.LoadImage = ZalvoTec.Properties.Resources.loading;
         }
         /// <summary>
         /// 隐藏遮罩
@@ -1397,8 +1396,8 @@ namespace ZalvoTec.FormUI
             // C:\App\bin gives C:\App\MainExecute.exe. The code assumes the path contains a
             // separator.
             appDirPath = appDirPath.Substring(0, appDirPath.LastIndexOf(Path.DirectorySeparatorChar));
-            ProcessStartInfo start = new ProcessStartInfo("" + appDirPath + "/MainExecute.exe");
-            start.WorkingDirectory = $"{appDirPath}";
+            ProcessStartInfo start = new ProcessStartInfo(appDirPath + "/MainExecute.exe");
+            start.WorkingDirectory = appDirPath;
             start.Arguments = type;
             // The new process is started before this one is killed, so there is never a moment
             // with neither running.
