@@ -140,8 +140,8 @@ namespace ZalvoTec
     class MODULE
     {
         /// <summary>
-        /// Module names are Chinese display strings, likely used as log or UI labels; changing them
-        /// changes what users and logs see.
+        /// Module names are Chinese display strings: MainWorker.ShowMsg puts them before each
+        /// module's message, so changing them changes what users see.
         /// </summary>
         public const string SPZT_MODULE = "税盘模块";
         public const string FGKP_MODULE = "开票模块";
