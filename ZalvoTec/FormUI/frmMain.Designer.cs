@@ -210,7 +210,7 @@ namespace ZalvoTec.FormUI
             this.btn_open_kpfw.TabIndex = 6;
             this.btn_open_kpfw.UseVisualStyleBackColor = false;
             this.btn_open_kpfw.Visible = false;
-            this.btn_open_kpfw.Click += new System.EventHandler(this.btnConfirm_Click);
+            this.btn_open_kpfw.Click += new System.EventHandler(this.btn_open_kpfw_Click);
             // 
             // btn_stop_kpfw
             // 
@@ -228,7 +228,7 @@ namespace ZalvoTec.FormUI
             this.btn_stop_kpfw.TabIndex = 7;
             this.btn_stop_kpfw.UseVisualStyleBackColor = false;
             this.btn_stop_kpfw.Visible = false;
-            this.btn_stop_kpfw.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btn_stop_kpfw.Click += new System.EventHandler(this.btn_stop_kpfw_Click);
             // 
             // tableLayoutPanel1
             // 

@@ -1106,7 +1106,7 @@ namespace ZalvoTec.FormUI
             return 0;
         }
 
-        private void btnConfirm_Click(object sender, EventArgs e)
+        private void btn_open_kpfw_Click(object sender, EventArgs e)
         {
             // Ignores the click while the button is drawn as disabled; the image reference is the
             // only thing checked.
@@ -1119,7 +1119,7 @@ namespace ZalvoTec.FormUI
             this.mMainWorker.FgkpRun();
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
+        private void btn_stop_kpfw_Click(object sender, EventArgs e)
         {
             //禁用取消开票服务按钮
             //禁止连续点击

@@ -155,7 +155,7 @@ namespace ZalvoTec.Tests
                     using (var ftp = new FtpServer())
                     {
                         l.SetConfig("UpdateServer", ftp.Url);
-                        Layout.Program(ftp["pkg/51发票助手.exe"], "");
+                        Layout.CompileProgram(ftp["pkg/51发票助手.exe"], "");
                         l.Run("7z", "a -bd -bso0 " + ftp["upload/update/B-Belrevo-Product/install/51/51.upk"] + " .", ftp["pkg"]);
                         int seen = w.Snapshot().Length;
                         w.Main.FgkpRun();

@@ -71,10 +71,10 @@ namespace ZalvoTec.Tests
         }
 
         /// <summary>Puts a small program at bin/B-BelreVo.exe that records the working folder of each start in bin/started.</summary>
-        public void FakeMainProgram() => Program(this["bin/B-BelreVo.exe"], "System.IO.File.AppendAllText(\"started\", System.Environment.CurrentDirectory + \"\\n\");");
+        public void FakeMainProgram() => CompileProgram(this["bin/B-BelreVo.exe"], "System.IO.File.AppendAllText(\"started\", System.Environment.CurrentDirectory + \"\\n\");");
 
         /// <summary>Compiles a small program whose Main runs these statements.</summary>
-        public static void Program(string path, string main)
+        public static void CompileProgram(string path, string main)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             var result = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }) { GenerateExecutable = true, OutputAssembly = path },

@@ -34,7 +34,7 @@ namespace ZalvoTec.Tests
         }
 
         [Fact]
-        public void NewerNames_CountByVersionWithTheForcedFlag()
+        public void NewerNames_OrderedByVersionWithTheForcedFlag()
         {
             string isForse = "0", last = "";
             var names = new List<string> { "0.9.9_1.7z", "1.0.0_1.7z", "1.0.2_0.7z", "1.0.1_1.7z", "ReadMe.txt" };
